@@ -1,0 +1,63 @@
+using LifeStyle.Models;
+using LifeStyle.Services;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LifeStyle.Views.WaterPages.PopUpPages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DrinkWaterDone : PopupPage
+    {
+
+
+        AppSetting AppLanguage { get; set; }
+        public DrinkWaterDone()
+        {
+            try
+            {
+                InitializeComponent();
+                // Must run after InitializeComponent, which creates the button field it sets.
+                DetectLanguage();
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+        void CloseClicked(object sender, EventArgs e)
+        {
+            try
+            {
+                // The pop is not awaited, so the catch only sees synchronous failures.
+                PopupNavigation.Instance.PopAsync(true);
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+        public void DetectLanguage()
+        {
+            try
+            {
+                AppLanguage = SqliteService.GetOneObject<AppSetting>();
+                // Only the exact code "ar" selects the Arabic label; any other saved language
+                // shows "Close", and if no setting row loads, the exception is swallowed and the
+                // XAML default "Close" stays.
+                if (AppLanguage.language.Equals("ar"))
+                {
+                    button.Text = "إغلاق";
+                }
+                else
+                {
+                    button.Text = "Close";
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+    }
+}
