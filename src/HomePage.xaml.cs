@@ -10,7 +10,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LifeStyle.Models;
 using LifeStyle.ViewModels;
-using LifeStyle.Views.Meal;
 using Plugin.LatestVersion;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Services;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
-using LifeStyle.Helpers;
 using LifeStyle.Models;
 using LifeStyle.Services;
 using LifeStyle.ViewModels;

@@ -8,7 +8,6 @@ using System.Runtime.CompilerServices;
 using Acr.UserDialogs;
 using Xamarin.Forms;
 using LifeStyle.Views.User;
-using LifeStyle.Views.Consultant;
 
 namespace LifeStyle.ViewModels
 {

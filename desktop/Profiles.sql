@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS Profiles (
+    Name TEXT NOT NULL,
+    Weight REAL NOT NULL,
+    Height_Ft INTEGER NOT NULL,
+    Height_In INTEGER NOT NULL,
+    Age INTEGER NOT NULL,
+    Gender TEXT NOT NULL
+);
