@@ -127,8 +127,7 @@ namespace Lifestyle
             // 
             // ProfileFields
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.textBox_Weight);
             this.Controls.Add(this.label_Weight);
             this.Controls.Add(this.textBox_HeightFt);

@@ -38,7 +38,7 @@ namespace Lifestyle
                 || heightFt < 0 || heightIn < 0 || heightFt * 12 + heightIn <= 0
                 || !long.TryParse(textBox_Age.Text, out age) || age <= 0)
             {
-                MessageBox.Show("Fill in every field with a number above 0!", "Error");
+                MessageBox.Show("Enter a name, and numbers for the weight, height and age!", "Error");
                 return false;
             }
 
