@@ -5,38 +5,10 @@ using Xamarin.Forms;
 
 namespace Plugin.InputKit.Shared.Controls
 {
-    public class CheckBox : StackLayout
+    public class CheckBox : CheckableView
     {
-        public static readonly BindableProperty IsCheckedProperty =
-            BindableProperty.Create(nameof(IsChecked), typeof(bool), typeof(CheckBox), false,
-                BindingMode.TwoWay, propertyChanged: OnIsCheckedChanged);
-
-        public static readonly BindableProperty TextProperty =
-            BindableProperty.Create(nameof(Text), typeof(string), typeof(CheckBox), null);
-
-        public static readonly BindableProperty TextColorProperty =
-            BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(CheckBox), Color.Default);
-
-        public static readonly BindableProperty TextFontSizeProperty =
-            BindableProperty.Create(nameof(TextFontSize), typeof(double), typeof(CheckBox), 14.0);
-
-        public static readonly BindableProperty FontFamilyProperty =
-            BindableProperty.Create(nameof(FontFamily), typeof(string), typeof(CheckBox), null);
-
-        public static readonly BindableProperty ColorProperty =
-            BindableProperty.Create(nameof(Color), typeof(Color), typeof(CheckBox), Color.Default);
-
-        public static readonly BindableProperty BorderColorProperty =
-            BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(CheckBox), Color.Default);
-
-        public static readonly BindableProperty TypeProperty =
-            BindableProperty.Create(nameof(Type), typeof(CheckType), typeof(CheckBox), CheckType.Box);
-
-        public CheckBox()
+        public CheckBox() : base(box => box.IsChecked = !box.IsChecked)
         {
-            var tap = new TapGestureRecognizer();
-            tap.Tapped += (sender, e) => IsChecked = !IsChecked;
-            GestureRecognizers.Add(tap);
         }
 
         public event EventHandler CheckChanged;
@@ -49,59 +21,52 @@ namespace Plugin.InputKit.Shared.Controls
             Star
         }
 
+        public Color BorderColor { get; set; }
+
+        public CheckType Type { get; set; }
+
+        protected override void OnCheckedChanged()
+        {
+            CheckChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    // What the check box and the radio button share: a text, its look, and IsChecked, which a tap
+    // changes; OnCheckedChanged runs on every real change.
+    public abstract class CheckableView : StackLayout
+    {
+        private bool isChecked;
+
+        protected CheckableView(Action<CheckableView> tapped)
+        {
+            var tap = new TapGestureRecognizer();
+            tap.Tapped += (sender, e) => tapped(this);
+            GestureRecognizers.Add(tap);
+        }
+
         public bool IsChecked
         {
-            get => (bool)GetValue(IsCheckedProperty);
-            set => SetValue(IsCheckedProperty, value);
+            get => isChecked;
+            set
+            {
+                if (isChecked != value)
+                {
+                    isChecked = value;
+                    OnCheckedChanged();
+                }
+            }
         }
 
-        public string Text
-        {
-            get => (string)GetValue(TextProperty);
-            set => SetValue(TextProperty, value);
-        }
+        public string Text { get; set; }
 
-        public Color TextColor
-        {
-            get => (Color)GetValue(TextColorProperty);
-            set => SetValue(TextColorProperty, value);
-        }
+        public Color TextColor { get; set; }
 
-        public double TextFontSize
-        {
-            get => (double)GetValue(TextFontSizeProperty);
-            set => SetValue(TextFontSizeProperty, value);
-        }
+        public double TextFontSize { get; set; } = 14;
 
-        public string FontFamily
-        {
-            get => (string)GetValue(FontFamilyProperty);
-            set => SetValue(FontFamilyProperty, value);
-        }
+        public string FontFamily { get; set; }
 
-        public Color Color
-        {
-            get => (Color)GetValue(ColorProperty);
-            set => SetValue(ColorProperty, value);
-        }
+        public Color Color { get; set; }
 
-        public Color BorderColor
-        {
-            get => (Color)GetValue(BorderColorProperty);
-            set => SetValue(BorderColorProperty, value);
-        }
-
-        public CheckType Type
-        {
-            get => (CheckType)GetValue(TypeProperty);
-            set => SetValue(TypeProperty, value);
-        }
-
-        // Bindable properties call this only when the value really changes.
-        private static void OnIsCheckedChanged(BindableObject bindable, object oldValue, object newValue)
-        {
-            var checkBox = (CheckBox)bindable;
-            checkBox.CheckChanged?.Invoke(checkBox, EventArgs.Empty);
-        }
+        protected abstract void OnCheckedChanged();
     }
 }
