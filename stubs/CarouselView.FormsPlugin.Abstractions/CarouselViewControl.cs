@@ -6,40 +6,12 @@ namespace CarouselView.FormsPlugin.Abstractions
 {
     public class CarouselViewControl : View
     {
-        public static readonly BindableProperty ShowIndicatorsProperty =
-            BindableProperty.Create(nameof(ShowIndicators), typeof(bool), typeof(CarouselViewControl), false);
+        public bool ShowIndicators { get; set; }
 
-        public static readonly BindableProperty OrientationProperty =
-            BindableProperty.Create(nameof(Orientation), typeof(CarouselViewOrientation), typeof(CarouselViewControl), CarouselViewOrientation.Horizontal);
+        public CarouselViewOrientation Orientation { get; set; }
 
-        public static readonly BindableProperty CurrentPageIndicatorTintColorProperty =
-            BindableProperty.Create(nameof(CurrentPageIndicatorTintColor), typeof(Color), typeof(CarouselViewControl), Color.Default);
+        public Color CurrentPageIndicatorTintColor { get; set; }
 
-        public static readonly BindableProperty ItemTemplateProperty =
-            BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CarouselViewControl), null);
-
-        public bool ShowIndicators
-        {
-            get => (bool)GetValue(ShowIndicatorsProperty);
-            set => SetValue(ShowIndicatorsProperty, value);
-        }
-
-        public CarouselViewOrientation Orientation
-        {
-            get => (CarouselViewOrientation)GetValue(OrientationProperty);
-            set => SetValue(OrientationProperty, value);
-        }
-
-        public Color CurrentPageIndicatorTintColor
-        {
-            get => (Color)GetValue(CurrentPageIndicatorTintColorProperty);
-            set => SetValue(CurrentPageIndicatorTintColorProperty, value);
-        }
-
-        public DataTemplate ItemTemplate
-        {
-            get => (DataTemplate)GetValue(ItemTemplateProperty);
-            set => SetValue(ItemTemplateProperty, value);
-        }
+        public DataTemplate ItemTemplate { get; set; }
     }
 }

@@ -8,14 +8,9 @@ namespace FFImageLoading.Forms
 {
     public class CachedImage : View
     {
+        // Bindable, since the pages' item templates bind it.
         public static readonly BindableProperty SourceProperty =
             BindableProperty.Create(nameof(Source), typeof(ImageSource), typeof(CachedImage), null);
-
-        public static readonly BindableProperty LoadingPlaceholderProperty =
-            BindableProperty.Create(nameof(LoadingPlaceholder), typeof(ImageSource), typeof(CachedImage), null);
-
-        public static readonly BindableProperty AspectProperty =
-            BindableProperty.Create(nameof(Aspect), typeof(Aspect), typeof(CachedImage), Aspect.AspectFit);
 
         public ImageSource Source
         {
@@ -23,17 +18,9 @@ namespace FFImageLoading.Forms
             set => SetValue(SourceProperty, value);
         }
 
-        public ImageSource LoadingPlaceholder
-        {
-            get => (ImageSource)GetValue(LoadingPlaceholderProperty);
-            set => SetValue(LoadingPlaceholderProperty, value);
-        }
+        public ImageSource LoadingPlaceholder { get; set; }
 
-        public Aspect Aspect
-        {
-            get => (Aspect)GetValue(AspectProperty);
-            set => SetValue(AspectProperty, value);
-        }
+        public Aspect Aspect { get; set; }
 
         public List<ITransformation> Transformations { get; set; } = new List<ITransformation>();
     }

@@ -6,13 +6,6 @@ namespace Microcharts.Forms
 {
     public class ChartView : View
     {
-        public static readonly BindableProperty ChartProperty =
-            BindableProperty.Create(nameof(Chart), typeof(Chart), typeof(ChartView), null);
-
-        public Chart Chart
-        {
-            get => (Chart)GetValue(ChartProperty);
-            set => SetValue(ChartProperty, value);
-        }
+        public Chart Chart { get; set; }
     }
 }
