@@ -40,6 +40,10 @@ namespace LifeStyle.Services
             }
         }
 
+        /// <summary>
+        /// Every stored row, or null when the table is missing (the water pages then build today's
+        /// reminders afresh).
+        /// </summary>
         public static List<T> GetList<T>() where T : class, new()
         {
             using (var db = Open())
@@ -50,7 +54,7 @@ namespace LifeStyle.Services
                 }
                 catch (SQLiteException)
                 {
-                    return new List<T>();
+                    return null;
                 }
             }
         }

@@ -94,11 +94,10 @@ namespace LifeStyle.Views.WaterPages
                                     var newTime = FirstTime.SleepingTime;
                                     // Each pass adds one reminder Duration minutes after the
                                     // previous one, starting from the wake-up time. The check uses
-                                    // a time one step ahead, so the last added reminder can land
-                                    // up to one Duration past the sleeping time. Example: wake
-                                    // 08:00, sleep 10:00, Duration 60 gives 08:00, 09:00, 10:00,
-                                    // 11:00. A Duration of zero or less never moves newTime
-                                    // forward.
+                                    // the next time to add, so only the first step can pass the
+                                    // sleeping time. Example: wake 08:00, sleep 10:00, Duration 60
+                                    // gives 08:00, 09:00, 10:00. A Duration of zero or less never
+                                    // moves newTime forward.
                                     while (newTime <= EndTime)
                                     {
                                         var time = new WaterListDurations();
@@ -107,7 +106,7 @@ namespace LifeStyle.Views.WaterPages
                                         time.ArabicText = "المرة القادمة";
                                         time.EnglishText = "Next Time";
                                         NewList.Add(time);
-                                        FirstTime.SleepingTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
+                                        FirstTime = time;
                                         newTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
                                     }
                                 }
@@ -132,20 +131,19 @@ namespace LifeStyle.Views.WaterPages
                                             time.ArabicText = "المرة القادمة";
                                             time.EnglishText = "Next Time";
                                             NewList.Add(time);
-                                            FirstTime.SleepingTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
+                                            FirstTime = time;
                                             newTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
                                         }
                                     }
                                     else
                                     {
-                                        // A schedule is generated here only when the stored day is
-                                        // later than today within the same month and year. A
-                                        // stored day earlier than today in the same month falls
-                                        // into the else-if below, whose month check repeats the
-                                        // one already passed, so no list is built on that path.
+                                        // A schedule is generated here when the stored day is
+                                        // later than today within the same month and year, or
+                                        // earlier while no entry for today exists yet (as on the
+                                        // setting page). The else-if below is never reached.
                                         if (item.SleepingTime.Day != DateTime.Now.Day)
                                         {
-                                            if (item.SleepingTime.Day > DateTime.Now.Day)
+                                            if (item.SleepingTime.Day > DateTime.Now.Day || !allList.Where(x => x.SleepingTime.Day == DateTime.Now.Day).Any())
                                             {
                                                 NewList = new List<WaterListDurations>();
                                                 WaterListDurations FirstTime = new WaterListDurations();
@@ -164,7 +162,7 @@ namespace LifeStyle.Views.WaterPages
                                                     time.ArabicText = "المرة القادمة";
                                                     time.EnglishText = "Next Time";
                                                     NewList.Add(time);
-                                                    FirstTime.SleepingTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
+                                                    FirstTime = time;
                                                     newTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
                                                 }
                                             }
@@ -190,7 +188,7 @@ namespace LifeStyle.Views.WaterPages
                                                     time.ArabicText = "المرة القادمة";
                                                     time.EnglishText = "Next Time";
                                                     NewList.Add(time);
-                                                    FirstTime.SleepingTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
+                                                    FirstTime = time;
                                                     newTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
                                                 }
                                             }
@@ -234,7 +232,7 @@ namespace LifeStyle.Views.WaterPages
                                 time.ArabicText = "المرة القادمة";
                                 time.EnglishText = "Next Time";
                                 NewList.Add(time);
-                                FirstTime.SleepingTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
+                                FirstTime = time;
                                 newTime = FirstTime.SleepingTime.AddMinutes(WaterSetting.Duration);
                             }
                             SqliteService.InsertList<WaterListDurations>(ref NewList);

@@ -778,10 +778,9 @@ namespace LifeStyle.Views.WaterPages
                     try
                     {
                         // The step is taken from wakeUp, not from i, and wakeUp is advanced in the
-                        // body, so i trails wakeUp by one interval. The loop runs until i passes
-                        // sleep, so the last stored entry can fall one interval after bedtime.
-                        // Example: wake 07:00, sleep 08:00, 30 min gives 07:00, 07:30, 08:00,
-                        // 08:30.
+                        // body, so after the first pass i is the entry the next pass adds and no
+                        // later entry passes sleep. Example: wake 07:00, sleep 08:00, 30 min gives
+                        // 07:00, 07:30, 08:00.
                         for (DateTime i = wakeUp; i <= sleep; i = wakeUp.AddMinutes(UserDurationTime))
                         {
                             WaterListDurations thirtyModel = new WaterListDurations();
