@@ -20,7 +20,7 @@ namespace LifeStyle.ViewModels
     {
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// Loaded from SQLite by DetectLanguage. SubcribePackage compares it with "ar" to pick the
+        /// Loaded from SQLite by DetectLanguage. SubcribePackage compares its language with "ar" to pick the
         /// Arabic or the English toast.
         /// </summary>
         public AppSetting AppLanguage { get; set; }
@@ -77,7 +77,7 @@ namespace LifeStyle.ViewModels
                         // call throws. Both cases end in the already-subscribed toast.
                         if (await SubcribePackage(subscribeModel))
                         {
-                            if (AppLanguage.Equals("ar"))
+                            if (AppLanguage.language.Equals("ar"))
                             {
                                 UserDialogs.Instance.Toast("تم الأشتراك بنجاح", TimeSpan.FromSeconds(2));
                             }
@@ -113,7 +113,7 @@ namespace LifeStyle.ViewModels
                         }
                         else
                         {
-                            if (AppLanguage.Equals("ar"))
+                            if (AppLanguage.language.Equals("ar"))
                             {
                                 UserDialogs.Instance.Toast("انت بالفعل مشترك", TimeSpan.FromSeconds(2));
                             }
@@ -128,7 +128,7 @@ namespace LifeStyle.ViewModels
                         // A profile without an Id is treated as not logged in. The whole main page
                         // is replaced by LoginPage, which drops the current navigation stack.
                         Application.Current.MainPage = new LoginPage();
-                        if (AppLanguage.Equals("ar"))
+                        if (AppLanguage.language.Equals("ar"))
                         {
                             UserDialogs.Instance.Toast("يجب التسجيل", TimeSpan.FromSeconds(1));
                         }
@@ -142,7 +142,7 @@ namespace LifeStyle.ViewModels
                 {
                     // A null profile is handled the same way as a missing Id.
                     Application.Current.MainPage = new LoginPage();
-                    if (AppLanguage.Equals("ar"))
+                    if (AppLanguage.language.Equals("ar"))
                     {
                         UserDialogs.Instance.Toast("يجب التسجيل", TimeSpan.FromSeconds(1));
                     }
