@@ -106,8 +106,8 @@ namespace LifeStyle.Views.User
                 }
                 else
                 {
-                    if (AppLanguage.language.Equals("ar")) { Acr.UserDialogs.UserDialogs.Instance.Toast("", TimeSpan.FromSeconds(2)); }
-                    else Acr.UserDialogs.UserDialogs.Instance.Toast("", TimeSpan.FromSeconds(2));
+                    if (AppLanguage.language.Equals("ar")) { Acr.UserDialogs.UserDialogs.Instance.Toast("أملا كل البيانات من فضلك", TimeSpan.FromSeconds(2)); }
+                    else Acr.UserDialogs.UserDialogs.Instance.Toast("Enter All Fields Please", TimeSpan.FromSeconds(2));
                 }
             }
             catch (Exception) { }
