@@ -30,9 +30,39 @@ namespace LifeStyle.Views.User
             }
             catch (Exception) { }
         }
-        private void EnsureClicked(object sender, EventArgs e)
+        private async void EnsureClicked(object sender, EventArgs e)
         {
-
+            try
+            {
+                // Both fields filled and equal, with RegisterPage's toasts; then the new password
+                // goes to the stored user through EditProfile and the page closes.
+                bool arabic = AppLanguage == null || AppLanguage.language.Equals("ar");
+                if (string.IsNullOrEmpty(password.Text) || string.IsNullOrEmpty(RePassword.Text))
+                {
+                    Acr.UserDialogs.UserDialogs.Instance.Toast(arabic ? "أملا كل البيانات من فضلك" : "Enter All Fields Please", TimeSpan.FromSeconds(2));
+                }
+                else if (!password.Text.Equals(RePassword.Text))
+                {
+                    Acr.UserDialogs.UserDialogs.Instance.Toast(arabic ? "لا بد من تطابق كلمتا المرور" : "Passwords Must Match", TimeSpan.FromSeconds(2));
+                }
+                else
+                {
+                    var user = SqliteService.GetOneObject<RegisterModel>();
+                    user.Password = password.Text;
+                    user.ConfirmPasword = RePassword.Text;
+                    var result = await new ViewModels.AllViewModel().EditProfile(user);
+                    if (result.IsSucess)
+                    {
+                        Acr.UserDialogs.UserDialogs.Instance.Toast(arabic ? "تم تغيير كلمة المرور بنجاح" : "Password Changed Successfully", TimeSpan.FromSeconds(2));
+                        await Navigation.PopModalAsync();
+                    }
+                    else
+                    {
+                        Acr.UserDialogs.UserDialogs.Instance.Toast(result.Message, TimeSpan.FromSeconds(2));
+                    }
+                }
+            }
+            catch (Exception) { }
         }
         protected override bool OnBackButtonPressed()
         {
