@@ -128,19 +128,27 @@ namespace LifeStyle.Tests
                 return;
             Console.SetOut(toasts);
             int port = FreePort();
-            string configuration = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)).Parent.Name;
-            string dll = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Backend/bin", configuration, "net10.0/Backend.dll"));
-            server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://127.0.0.1:{port}")
-            {
-                RedirectStandardOutput = true,
-                UseShellExecute = false,
-                WorkingDirectory = Path.GetDirectoryName(dll),
-            });
+            server = Process.Start(Backend(port));
             server.OutputDataReceived += (s, e) => { if (e.Data != null) serverOutput.WriteLine(e.Data); };
             server.BeginOutputReadLine();
             AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (InvalidOperationException) { } };
             Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", $"http://127.0.0.1:{port}/");
             Until(() => serverOutput.All.Any(l => l.Contains("Now listening")), "the back-end to start");
+        }
+
+        /// <summary>
+        /// The back-end stand-in built beside the tests, on 127.0.0.1 at this port (0: a free one).
+        /// </summary>
+        public static ProcessStartInfo Backend(int port)
+        {
+            string configuration = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)).Parent.Name;
+            string dll = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Backend/bin", configuration, "net10.0/Backend.dll"));
+            return new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://127.0.0.1:{port}")
+            {
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+                WorkingDirectory = Path.GetDirectoryName(dll),
+            };
         }
 
         static int FreePort()

@@ -301,12 +301,7 @@ namespace LifeStyle.Tests
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "{}");
             string url = Environment.GetEnvironmentVariable("LIFESTYLE_API_URL");
-            string dll = Path.Combine(AppContext.BaseDirectory, "../../../../../stubs/Backend/bin",
-                new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/')).Parent.Name, "net10.0/Backend.dll");
-            var start = new ProcessStartInfo("dotnet", $"\"{Path.GetFullPath(dll)}\" --urls http://127.0.0.1:0")
-            {
-                RedirectStandardOutput = true, UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(Path.GetFullPath(dll)),
-            };
+            var start = AppScreen.Backend(0);
             start.Environment["LIFESTYLE_BACKEND_DATA_FILE"] = file;
             using var server = Process.Start(start);
             try
