@@ -1,161 +1,296 @@
-using System;
 using Acr.UserDialogs;
 using LifeStyle.Models;
 using LifeStyle.Services;
 using LifeStyle.ViewModels;
+using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 {
-    /// <summary>
-    /// Skipping (jump rope), in WalkPage's shape: the minutes entered give the calories burnt,
-    /// which Add saves as one activity.
-    /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class TensionRopePage : ContentPage
-    {
-        /// <summary>
-        /// Formula: minutes × 0.164 × weight. Example: 30 minutes at weight 70 gives 30 × 0.164 ×
-        /// 70 = 344.4. The result is unrounded, so it can show many decimal digits.
-        /// </summary>
-        private const double Factor = 0.164;
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class TensionRopePage : ContentPage
+	{
+		public AppSetting AppLanguage { get; set; }
+		public TensionRopePage()
+		{
+			try
+			{
+				InitializeComponent();
+				DetectLanguage();
+				BindingContext = new AllViewModel();
+			}
+			catch(Exception ex)
+			{
 
-        public AppSetting AppLanguage { get; set; }
+			}
+		}
 
-        public TensionRopePage()
-        {
-            try
-            {
-                InitializeComponent();
-                DetectLanguage();
-                BindingContext = new AllViewModel();
-            }
-            catch (Exception)
-            {
-            }
-        }
+		// No factor was given for skipping: 0.164 is this page's own.
+		/// <summary>
+		/// Formula: minutes × 0.164 × weight. Example: 30 minutes at weight 70 gives 30 × 0.164 ×
+		/// 70 = 344.4. The result is unrounded, so it can show many decimal digits.
+		/// </summary>
+		private void CalculateClicked(object sender, EventArgs e)
+		{
+			try
+			{
+				var user = SqliteService.GetOneObject<RegisterModel>();
 
-        private void CalculateClicked(object sender, EventArgs e)
-        {
-            try
-            {
-                TryCalculate(out _, out _);
-            }
-            catch (Exception)
-            {
-                MustCreateAccount();
-            }
-        }
+				if (user != null)
+				{
+					// Which entry is read depends on which language stack DetectLanguage made
+					// visible, not on the saved setting directly; keep the two in step.
+					if (ArabicStack.IsVisible == true)
+					{
+						if (!string.IsNullOrEmpty(duration.Text))
+						{
+							if (ValidationServices.OnlyNumberVaildation(duration.Text))
+							{
+								arabicCaloriesStack.IsVisible = true;
+								// double.Parse uses the current culture, and user.Weight is parsed
+								// here too; a weight that does not parse throws and ends in the
+								// catch below, which sends the user to the login page.
+								calories.Text = ((double.Parse(duration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + "سعر حرارى";
+							}
+							else
+							{
+								UserDialogs.Instance.Toast("أدخل أرقام فقط من فضلك", TimeSpan.FromSeconds(3));
+							}
 
-        /// <summary>
-        /// Repeats the calculation, then saves it. The server's answer is not checked, as on the
-        /// other activity pages.
-        /// </summary>
-        private async void AddClicked(object sender, EventArgs e)
-        {
-            try
-            {
-                if (TryCalculate(out string minutes, out double kcal))
-                {
-                    GenericModel oneActivity = new GenericModel
-                    {
-                        AllTotalCalories = kcal,
-                        Date = DateTime.Now.ToString("dddd, dd MMMM yyyy"),
-                        Date1 = DateTime.Now,
-                        Minutes = minutes + " Minutes",
-                        UserId = App.UserId,
-                        Image = "tension_rope",
-                        TotalCalories = kcal.ToString() + " Calories",
-                        TotalCaloriesAr = kcal.ToString() + "سعر حرارى "
-                    };
-                    await ((AllViewModel)BindingContext).SaveOneActivity(oneActivity);
-                    Toast("تمت الإضافة بنجاح", "Added Successfully", 2);
-                    await Navigation.PopModalAsync();
-                }
-            }
-            catch (Exception)
-            {
-                MustCreateAccount();
-            }
-        }
+						}
+						else
+						{
+							UserDialogs.Instance.Toast("أدخل عدد الدقائق من فضلك", TimeSpan.FromSeconds(1));
+						}
 
-        /// <summary>
-        /// Reads the minutes from the visible language stack and shows the calories under it.
-        /// Returns false after a toast when the input is empty or not digits, or after
-        /// MustCreateAccount when no user is stored. A weight that does not parse throws, and
-        /// the callers then send the user to the login page.
-        /// </summary>
-        private bool TryCalculate(out string minutes, out double kcal)
-        {
-            bool arabic = ArabicStack.IsVisible;
-            minutes = arabic ? duration.Text : englsihDuration.Text;
-            kcal = 0;
+					}
+					else
+					{
+						if (!string.IsNullOrEmpty(englsihDuration.Text))
+						{
+							if (ValidationServices.OnlyNumberVaildation(englsihDuration.Text))
+							{
+								englishCaloriesStack.IsVisible = true;
+								englishCalories.Text = ((double.Parse(englsihDuration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + " Calory";
+							}
+							else
+							{
+								UserDialogs.Instance.Toast("Enter Only Numbers Please", TimeSpan.FromSeconds(3));
+							}
 
-            var user = SqliteService.GetOneObject<RegisterModel>();
-            if (user == null)
-            {
-                MustCreateAccount();
-                return false;
-            }
-            if (string.IsNullOrEmpty(minutes))
-            {
-                Toast("أدخل عدد الدقائق من فضلك", "Enter Minutes Please", 1);
-                return false;
-            }
-            if (!ValidationServices.OnlyNumberVaildation(minutes))
-            {
-                Toast("أدخل أرقام فقط من فضلك", "Enter Only Numbers Please", 3);
-                return false;
-            }
+						}
+						else
+						{
+							UserDialogs.Instance.Toast("Enter Minutes Please", TimeSpan.FromSeconds(1));
+						}
+					}
+				}
+				else
+				{
+					// AppLanguage is only set by DetectLanguage; when no AppSetting row exists it
+					// stays null, and this branch and the catch then throw on
+					// AppLanguage.language.
+					Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
 
-            kcal = (double.Parse(minutes) * Factor) * double.Parse(user.Weight);
-            (arabic ? arabicCaloriesStack : englishCaloriesStack).IsVisible = true;
-            (arabic ? calories : englishCalories).Text = kcal.ToString() + (arabic ? "سعر حرارى" : " Calory");
-            return true;
-        }
+					if (AppLanguage.language.Equals("ar"))
+					{
+						UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
+					}
+					else
+					{
+						UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
 
-        // Without a stored account (or on any error) the app goes back to the login page.
-        private void MustCreateAccount()
-        {
-            Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
-            Toast("يجب إنشاء حساب", "Must Create Account", 1);
-        }
+				if (AppLanguage.language.Equals("ar"))
+				{
+					UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
+				}
+				else
+				{
+					UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
+				}
+			}
+		}
 
-        // The language of a toast follows the visible stack, as the entry read does.
-        private void Toast(string arabicText, string englishText, int seconds)
-        {
-            UserDialogs.Instance.Toast(ArabicStack.IsVisible ? arabicText : englishText, TimeSpan.FromSeconds(seconds));
-        }
+		/// <summary>
+		/// With no saved setting the Arabic stack is shown, so Arabic is the default layout. Both
+		/// stacks start hidden in XAML, so if this method fails the page stays blank.
+		/// </summary>
+		public void DetectLanguage()
+		{
+			try
+			{
+				AppLanguage = SqliteService.GetOneObject<AppSetting>();
+				if (AppLanguage != null)
+				{
+					if (AppLanguage.language.Equals("ar"))
+					{
+						EnglishStack.IsVisible = false;
+						ArabicStack.IsVisible = true;
+					}
+					else
+					{
+						EnglishStack.IsVisible = true;
+						ArabicStack.IsVisible = false;
+					}
+				}
+				else
+				{
+					EnglishStack.IsVisible = false;
+					ArabicStack.IsVisible = true;
+				}
 
-        /// <summary>
-        /// With no saved setting the Arabic stack is shown, so Arabic is the default layout. Both
-        /// stacks start hidden in XAML, so if this method fails the page stays blank.
-        /// </summary>
-        public void DetectLanguage()
-        {
-            try
-            {
-                AppLanguage = SqliteService.GetOneObject<AppSetting>();
-                bool arabic = AppLanguage == null || AppLanguage.language.Equals("ar");
+			}
+			catch (Exception ex)
+			{
 
-                ArabicStack.IsVisible = arabic;
-                EnglishStack.IsVisible = !arabic;
-            }
-            catch (Exception)
-            {
-            }
-        }
+			}
+		}
 
-        private void GoBack(object sender, EventArgs e)
-        {
-            try
-            {
-                Navigation.PopModalAsync();
-            }
-            catch (Exception)
-            {
-            }
-        }
-    }
+		private void GoBack(object sender, EventArgs e)
+		{
+			try
+			{
+				Navigation.PopModalAsync();
+			}
+			catch (Exception ex)
+			{
+
+			}
+		}
+
+		/// <summary>
+		/// Repeats the calculation from CalculateClicked, then saves it; the formula and its suffix
+		/// text must be changed in both handlers together.
+		/// </summary>
+		private async void AddClicked(object sender, EventArgs e)
+		{
+			try
+			{
+				var user = SqliteService.GetOneObject<RegisterModel>();
+
+				if (user != null)
+				{
+					if (ArabicStack.IsVisible == true)
+					{
+						if (!string.IsNullOrEmpty(duration.Text))
+						{
+							if (ValidationServices.OnlyNumberVaildation(duration.Text))
+							{
+								arabicCaloriesStack.IsVisible = true;
+								calories.Text = ((double.Parse(duration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + "سعر حرارى";
+								// The calories value is computed four times from the same text;
+								// all four must use the same formula so the numeric total and both
+								// display strings agree.
+								GenericModel oneActivity = new GenericModel
+								{
+									AllTotalCalories = ((double.Parse(duration.Text) * 0.164) * double.Parse(user.Weight)),
+									Date = DateTime.Now.ToString("dddd, dd MMMM yyyy"),
+									Date1 = DateTime.Now,
+									Minutes = duration.Text + " Minutes",
+									UserId = App.UserId,
+									Image = "tension_rope",
+									TotalCalories = ((double.Parse(duration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + " Calories",
+									TotalCaloriesAr = ((double.Parse(duration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + "سعر حرارى "
+								};
+								// The page is closed only after the save finishes; if the save
+								// throws, the catch replaces the main page with the login page
+								// instead of reporting a save error.
+								await ((AllViewModel)BindingContext).SaveOneActivity(oneActivity);
+								UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+								await Navigation.PopModalAsync();
+
+							}
+							else
+							{
+								UserDialogs.Instance.Toast("أدخل أرقام فقط من فضلك", TimeSpan.FromSeconds(3));
+							}
+
+						}
+						else
+						{
+							// In the Arabic layout the empty-input toast still checks AppLanguage,
+							// which is null when no setting is saved and then throws into the
+							// catch.
+							if (AppLanguage.language.Equals("ar"))
+							{
+								UserDialogs.Instance.Toast("أدخل عدد الدقائق من فضلك", TimeSpan.FromSeconds(1));
+							}
+							else
+							{
+								UserDialogs.Instance.Toast("Enter Minutes Please", TimeSpan.FromSeconds(1));
+							}
+						}
+
+					}
+					else
+					{
+						if (!string.IsNullOrEmpty(englsihDuration.Text))
+						{
+							if (ValidationServices.OnlyNumberVaildation(englsihDuration.Text))
+							{
+								englishCaloriesStack.IsVisible = true;
+								englishCalories.Text = ((double.Parse(englsihDuration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + " Calory";
+								GenericModel oneActivity = new GenericModel
+								{
+									AllTotalCalories = ((double.Parse(englsihDuration.Text) * 0.164) * double.Parse(user.Weight)),
+									Date = DateTime.Now.ToString("dddd, dd MMMM yyyy"),
+									Date1 = DateTime.Now,
+									Minutes = englsihDuration.Text + " Minutes",
+									UserId = App.UserId,
+									Image = "tension_rope",
+									TotalCalories = ((double.Parse(englsihDuration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + " Calories",
+									TotalCaloriesAr = ((double.Parse(englsihDuration.Text) * 0.164) * double.Parse(user.Weight)).ToString() + "سعر حرارى "
+								};
+								await ((AllViewModel)BindingContext).SaveOneActivity(oneActivity);
+								UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+								await Navigation.PopModalAsync();
+							}
+							else
+							{
+								UserDialogs.Instance.Toast("Enter Only Numbers Please", TimeSpan.FromSeconds(3));
+							}
+
+						}
+						else
+						{
+							UserDialogs.Instance.Toast("Enter Minutes Please", TimeSpan.FromSeconds(1));
+						}
+					}
+				}
+				else
+				{
+					Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
+
+					if (AppLanguage.language.Equals("ar"))
+					{
+						UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
+					}
+					else
+					{
+						UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
+
+				if (AppLanguage.language.Equals("ar"))
+				{
+					UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
+				}
+				else
+				{
+					UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
+				}
+			}
+		}
+	}
 }
