@@ -151,7 +151,10 @@ namespace LifeStyle.Tests
             };
         }
 
-        static int FreePort()
+        /// <summary>
+        /// A port on 127.0.0.1 that nothing listens on.
+        /// </summary>
+        public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

@@ -123,6 +123,41 @@ namespace LifeStyle.Tests
             Assert.IsType<LoginPage>(AppScreen.Page);
         }
 
+        // With the back-end unreachable (a closed port) and the tiles cached from an earlier run,
+        // Home stores no water setting, so the Setting page asks for one.
+        [Fact]
+        public void SettingsWithTheServerUnreachableAskForThem()
+        {
+            string url = null;
+            int closedPort = AppScreen.FreePort();
+            try
+            {
+                AppScreen.Start("en", _ =>
+                {
+                    url = Environment.GetEnvironmentVariable("LIFESTYLE_API_URL");
+                    Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", $"http://127.0.0.1:{closedPort}/");
+                    var tiles = new ImagesModelEnglish { water = "water", gym = "gym", cal = "cal", weight = "weight" };
+                    SqliteService.Insert(ref tiles);
+                });
+                AppScreen.TapText("Browse App");
+                AppScreen.WaitFor<HomePage>();
+                // Home's calls to a closed port fail at once; a stored setting would be there by now.
+                System.Threading.Thread.Sleep(1000);
+                Assert.Null(SqliteService.GetOneObject<WaterSettingModel>());
+                AppScreen.Tap("remWater");
+                AppScreen.WaitFor<MainWaterButtonsPage>();
+
+                AppScreen.Tap("setting");
+
+                AppScreen.WaitFor<SettingPage>();
+                AppScreen.WaitToast("Detect Settings Please");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", url);
+            }
+        }
+
         /// <summary>
         /// Opens the daily report and waits for its gauge at this sweep; the second value counts
         /// the green arc's pixels (#05c782) on the canvas as last painted.

@@ -13,8 +13,8 @@ namespace LifeStyle.ViewModels
 {
     /// <summary>
     /// Shared view model for the app's pages. Every back-end wrapper here catches all exceptions
-    /// and returns false, an empty list or a new model instead, so callers never see a thrown
-    /// error.
+    /// and returns false, an empty list or a new model instead (GetWaterSetting: null), so callers
+    /// never see a thrown error.
     /// </summary>
     public class AllViewModel : INotifyPropertyChanged
     {
@@ -266,6 +266,7 @@ namespace LifeStyle.ViewModels
         }
         /// <summary>
         /// Uses GetDataWithoutLoading, unlike most reads here, which use GetOneWithoutData.
+        /// A failed call gives null, so that HomePage stores no setting.
         /// </summary>
         public async Task<WaterSettingModel> GetWaterSetting(string userId)
         {
@@ -276,7 +277,7 @@ namespace LifeStyle.ViewModels
             }
             catch (Exception)
             {
-                return new WaterSettingModel();
+                return null;
             }
         }
         public async Task<WaterSettingModelVM> SaveDailyWaterQuantity(WaterListDurations waterListDurations)
