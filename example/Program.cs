@@ -33,10 +33,7 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
                 PhoneTouch.Enter(items[int.Parse(words[1])], words.Length > 2 ? words[2] : "");
                 break;
             case "back":
-                if (PopupNavigation.Instance.PopupStack.Count > 0)
-                    PopupNavigation.Instance.PopupStack.Last().SendBackButtonPressed();
-                else
-                    PhoneDevice.BackButton();
+                PhoneDevice.BackButton();
                 break;
         }
     }

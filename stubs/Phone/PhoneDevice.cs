@@ -2,7 +2,9 @@
 // sets up the platform stand-ins, starts the app, shows its pages and has a Back key.
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -62,12 +64,13 @@ namespace Phone
             CurrentPage?.SendAppearing();
         }
 
-        // The hardware Back key. True when the page handled it; false means a phone would leave the app.
+        // The hardware Back key, for the top popup when one is open, else for the page. True when it
+        // was handled; false means a phone would leave the app.
         // Page's own handling pops a modal page and needs a SynchronizationContext, as a phone's
         // main thread has; a plain one is lent for the call when the caller has none.
         public static bool BackButton()
         {
-            Page page = CurrentPage;
+            Page page = (Page)PopupNavigation.Instance.PopupStack.LastOrDefault() ?? CurrentPage;
             if (page == null)
             {
                 return false;

@@ -1,9 +1,14 @@
 // Part of the phone stand-in: its touch screen. It lists what a page shows (visible texts, buttons,
-// entries, pickers, images that take a tap, list rows) and does what a finger does on them.
+// entries, pickers, images that take a tap, list rows, charts and drawings) and does what a finger
+// does on them.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Microcharts.Forms;
+using SkiaSharp;
+using SkiaSharp.Views.Forms;
 using Xamarin.Forms;
 
 namespace Phone
@@ -36,7 +41,8 @@ namespace Phone
                 return;
             }
             if (element is Label || element is Button || element is InputView || element is Picker ||
-                element is DatePicker || element is TimePicker || element is WebView || Taps(element).Any())
+                element is DatePicker || element is TimePicker || element is WebView || element is ChartView ||
+                element is SKCanvasView || Taps(element).Any())
             {
                 items.Add(element);
             }
@@ -57,6 +63,12 @@ namespace Phone
             {
                 case Cell cell:
                     return "row: " + string.Join(" | ", Items(cell is ViewCell viewCell ? viewCell.View : (Element)cell).Select(Describe));
+                case ChartView chart:
+                    // Each bar's label and value; "green" where the page marks a met goal.
+                    return "chart: " + string.Join(" | ", (chart.Chart?.Entries ?? new List<Microcharts.Entry>()).Select(bar =>
+                        bar.Label + " " + bar.ValueLabel + (bar.Color == SKColor.Parse("#008000") ? " green" : "")));
+                case SKCanvasView canvas:
+                    return "drawing: " + SaveDrawing(canvas);
                 case WebView web:
                     return "page: " + Regex.Replace((web.Source as HtmlWebViewSource)?.Html ?? "", "<[^>]*>", " ").Trim();
                 case Picker picker:
@@ -74,6 +86,23 @@ namespace Phone
             string name = element is Label ? "" : element.GetType().Name.ToLowerInvariant() + ": ";
             string source = element is Image image ? image.Source?.ToString() : null;
             return name + (text ?? source ?? element.StyleId) + (isChecked is bool b ? (b ? " [x]" : " [ ]") : "");
+        }
+
+        // The canvas's last drawing as a PNG file in the temp folder; its path.
+        private static string SaveDrawing(SKCanvasView canvas)
+        {
+            if (canvas.LastSurface == null)
+            {
+                return "none yet";
+            }
+            string path = Path.Combine(Path.GetTempPath(), "phone-" + (canvas.StyleId ?? "canvas") + ".png");
+            using (SKImage image = canvas.LastSurface.Snapshot())
+            using (SKData png = image.Encode(SKEncodedImageFormat.Png, 100))
+            using (FileStream file = File.Create(path))
+            {
+                png.SaveTo(file);
+            }
+            return path;
         }
 
         // A finger's tap: a button is clicked, a list row tapped, anything else gets its tap

@@ -2,7 +2,11 @@
 // by its PaintSurface handlers. InvalidateSurface gives them a SkiaSharp raster surface of the
 // view's size.
 using System;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms;
+
+// The phone stand-in shows the last drawing.
+[assembly: InternalsVisibleTo("Phone")]
 
 namespace SkiaSharp.Views.Forms
 {
@@ -15,6 +19,8 @@ namespace SkiaSharp.Views.Forms
         private SKSurface surface;
 
         public event EventHandler<SKPaintSurfaceEventArgs> PaintSurface;
+
+        internal SKSurface LastSurface => surface;
 
         public void InvalidateSurface()
         {
