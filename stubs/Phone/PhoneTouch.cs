@@ -88,12 +88,13 @@ namespace Phone
             return name + (text ?? source ?? element.StyleId) + (isChecked is bool b ? (b ? " [x]" : " [ ]") : "");
         }
 
-        // The canvas's last drawing as a PNG file in the temp folder; its path.
+        // The canvas's last drawing as a PNG file in the temp folder; its path. A canvas not
+        // painted yet is painted now, as a phone paints a view when it first shows it.
         private static string SaveDrawing(SKCanvasView canvas)
         {
             if (canvas.LastSurface == null)
             {
-                return "none yet";
+                canvas.InvalidateSurface();
             }
             string path = Path.Combine(Path.GetTempPath(), "phone-" + (canvas.StyleId ?? "canvas") + ".png");
             using (SKImage image = canvas.LastSurface.Snapshot())
