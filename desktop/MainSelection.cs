@@ -158,6 +158,7 @@ namespace Lifestyle
             }
             catch
             {
+                myConn.Close();
                 MessageBox.Show("No DB access detected.");
             }
            
@@ -201,6 +202,7 @@ namespace Lifestyle
             }
             catch
             {
+                myConn.Close();
                 MessageBox.Show("No DB access detected.");
             }
 

@@ -46,7 +46,9 @@ public class MainSelectionTests : IDisposable
     }
 
     // Clicks; a timer ticking in the message box's modal loop reads the box's text and closes it.
-    static string Message(Control c, string button)
+    static string Message(Control c, string button) => Message(() => Click(c, button));
+
+    static string Message(Action act)
     {
         string text = null;
         using (var timer = new Timer { Interval = 50 })
@@ -59,7 +61,7 @@ public class MainSelectionTests : IDisposable
                 box.Close();
             };
             timer.Start();
-            Click(c, button);
+            act();
         }
         return text;
     }
@@ -117,6 +119,27 @@ public class MainSelectionTests : IDisposable
         Profiles.Text = "Nobody";
         Assert.Equal("Invalid profile!", Message(main, "button_LoadProfile"));
         Assert.Equal("NONE", Text(main, "label_Profile"));
+    }
+
+    // A failed query (no Profiles table) closes the shared connection, so the next one still works.
+    [Fact]
+    public void FailedQuery_LeavesTheDatabaseUsable()
+    {
+        Sql("DROP TABLE Profiles");
+        Profiles.Text = "Sam";
+        Assert.Equal("No DB access detected.", Message(main, "button_LoadProfile"));
+        Program.CreateProfilesTable();
+        Sql("INSERT INTO Profiles VALUES ('Sam', 154, 5, 9, 30, 'Male')");
+        Assert.Null(Message(ClickList));
+
+        Sql("DROP TABLE Profiles");
+        Assert.Equal("No DB access detected.", Message(ClickList));
+        Program.CreateProfilesTable();
+        Sql("INSERT INTO Profiles VALUES ('Sam', 154, 5, 9, 30, 'Male')");
+        Assert.Null(Message(ClickList));
+        Profiles.Text = "Sam";
+        Assert.Null(Message(main, "button_LoadProfile"));
+        Assert.Equal("Sam", Text(main, "label_Profile"));
     }
 
     [Fact]
