@@ -32,9 +32,10 @@ namespace LifeStyle.Views
             try
             {
                 base.OnAppearing();
-                // OnAppearing runs on every return to this page, and each run adds another WebView
-                // to AboutStack without clearing it.
+                // OnAppearing runs on every return to this page, so AboutStack (which holds only
+                // this WebView) is cleared before the new one is added.
                 var lst = await ((AllViewModel)BindingContext).GetAboutUs();
+                AboutStack.Children.Clear();
                 if (lst != null)
                 {
                     if(!string.IsNullOrEmpty(lst.DataAbout))

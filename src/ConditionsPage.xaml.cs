@@ -46,9 +46,10 @@ namespace LifeStyle.Views
             {
                 base.OnAppearing();
 
-                // Runs on every appearance, and each run adds one more WebView to condtionsStack
-                // without removing earlier ones, so returning to this page stacks copies.
+                // Runs on every appearance, so condtionsStack (which holds only this WebView) is
+                // cleared before the new one is added.
                 GenericSetting itemSettings = await ((AllViewModel)BindingContext).GetTermsAndConditions();
+                condtionsStack.Children.Clear();
 
                 if (itemSettings != null)
                 {

@@ -168,27 +168,33 @@ namespace LifeStyle.Views
         }
         /// <summary>
         /// The tap handlers pass the stored string straight to OpenBrowser, so each field is
-        /// expected to hold a full link the browser can open.
+        /// expected to hold a full link the browser can open. Before the contacts have loaded, or
+        /// when they could not be, a tap opens nothing.
         /// </summary>
         private async void OpenFacebook(object sender, EventArgs e)
         {
-            await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Facebook);
+            if (about?.DataContact != null)
+                await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Facebook);
         }
       private async void OpenInstgram (object sender, EventArgs e)
         {
-            await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Instgram);
+            if (about?.DataContact != null)
+                await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Instgram);
         }
         private async void OpenTwitter(object sender, EventArgs e)
         {
-            await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Twitter);
+            if (about?.DataContact != null)
+                await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Twitter);
         }
         private async void OpenLinkedIn(object sender, EventArgs e)
         {
-            await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.linkedin);
+            if (about?.DataContact != null)
+                await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.linkedin);
         }
         private async void OpenWebSite(object sender, EventArgs e)
         {
-            await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Website);
+            if (about?.DataContact != null)
+                await Plugin.Share.CrossShare.Current.OpenBrowser(about.DataContact.Website);
         }
         private void GoBack(object sender, EventArgs e)
         {

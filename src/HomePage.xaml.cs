@@ -325,8 +325,8 @@ namespace LifeStyle.Views
             }
         }
         /// <summary>
-        /// When no language setting is saved, Arabic is the default. Right-to-left flow is set only
-        /// for Arabic.
+        /// When no language setting is saved, Arabic is the default, and the page reads it as
+        /// Arabic. Right-to-left flow is set only for Arabic.
         /// </summary>
         public void DetectLanguage()
         {
@@ -349,6 +349,7 @@ namespace LifeStyle.Views
                 }
                 else
                 {
+                    AppLanguage = new AppSetting { language = "ar" };
                     ArabicStack.IsVisible = true;
                     EnglishStack.IsVisible = false;
                     scrollView.FlowDirection = FlowDirection.RightToLeft;

@@ -77,8 +77,11 @@ namespace LifeStyle.Views
             {
                 base.OnAppearing();
                 // BindingContext is set in the constructor; if it failed there, this cast or call
-                // throws and the rethrow below surfaces it.
+                // throws and the catch below ends the handler.
                 Models.GenericSetting privacy = await ((ViewModels.AllViewModel)BindingContext).GetPrivacy();
+                // OnAppearing runs on every return to this page, so ContentStack (which holds only
+                // this WebView) is cleared before the new one is added.
+                ContentStack.Children.Clear();
                 if (privacy != null)
                 {
                     if (!string.IsNullOrEmpty(privacy.DataAbout))
@@ -92,8 +95,6 @@ namespace LifeStyle.Views
                         {
                             Html = privacy.DataAbout
                         };
-                        // Each appearance adds another WebView, so returning to this page stacks a
-                        // second copy under the first.
                         ContentStack.Children.Add(webView);
                     }
                     else
@@ -161,9 +162,8 @@ namespace LifeStyle.Views
             }
             catch (Exception)
             {
-                // Unlike the other handlers, errors here are rethrown; in an async void method
-                // that cannot be awaited by the caller.
-                throw;
+                // Nothing awaits this async void method, so an error ends here, as in the other
+                // handlers; rethrown, it would crash the app.
             }
         }
         void OpenSlideMenu(object sender, EventArgs e)

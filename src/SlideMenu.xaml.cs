@@ -50,14 +50,11 @@ namespace LifeStyle.Views
                 }
 
                 // With no stored language setting the menu defaults to Arabic, right to left, and
-                // no version text is set.
+                // no version text is set; the logged user is read in both cases.
                 if (AppLanguage != null)
                 {
                      
 
-                    // The logged user is read only when a language setting exists; otherwise
-                    // LoggedUser stays null and the header falls back to the default image with
-                    // the status hidden.
                     LoggedUser = SqliteService.GetOneObject<RegisterModel>();
                     // Any stored language other than "ar" gets the English menu, shown left to
                     // right.
@@ -91,7 +88,7 @@ namespace LifeStyle.Views
                 }
                 else
                 {
-
+                    LoggedUser = SqliteService.GetOneObject<RegisterModel>();
                     MenuList.IsVisible = true;
                     EnglishMenuList.IsVisible = false;
 

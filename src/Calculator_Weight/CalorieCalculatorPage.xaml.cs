@@ -25,7 +25,7 @@ namespace LifeStyle.Views.Calculator_Weight
         /// </summary>
         public int isMale { get; set; }
         /// <summary>
-        /// Filled by DetectLanguage. It stays null when no AppSetting row exists, and the page then
+        /// Filled by DetectLanguage. When no AppSetting row exists it holds "ar", and the page
         /// shows in Arabic.
         /// </summary>
         public AppSetting AppLanguage { get; set; }
@@ -122,16 +122,16 @@ namespace LifeStyle.Views.Calculator_Weight
 
         /// <summary>
         /// Checks that all three inputs are positive numbers and that a gender is chosen. It then
-        /// computes the basal value, saves the inputs and moves to the activity step. Any exception
-        /// from parsing ends the handler with no message.
+        /// computes the basal value, saves the inputs and moves to the activity step.
         /// </summary>
         void ContinueClicked(object sender, EventArgs e)
         {
             try
             {
-                // double.Parse uses the current culture. This check runs before the digit-only and
-                // non-empty checks below, so it is the first to see the raw text.
-                if (double.Parse(englishWeightEntry.Text) > 0 && double.Parse(englishAgeEntry.Text) > 0 && double.Parse(englishLengthEntry.Text) > 0)
+                // double.TryParse uses the current culture. This check runs before the digit-only
+                // and non-empty checks below, so it is the first to see the raw text: an empty
+                // field or text that is not a number fails here and gets the greater-than-0 toast.
+                if (double.TryParse(englishWeightEntry.Text, out double weightValue) && weightValue > 0 && double.TryParse(englishAgeEntry.Text, out double ageValue) && ageValue > 0 && double.TryParse(englishLengthEntry.Text, out double lengthValue) && lengthValue > 0)
                 {
                     if (ValidationServices.OnlyNumberVaildation(englishWeightEntry.Text) && ValidationServices.OnlyNumberVaildation(englishAgeEntry.Text) && ValidationServices.OnlyNumberVaildation(englishLengthEntry.Text))
                     {
@@ -552,7 +552,9 @@ namespace LifeStyle.Views.Calculator_Weight
                 else
                 {
                     // With no stored setting the page falls back to the same Arabic texts as the
-                    // "ar" branch. Any text change must be made in both places.
+                    // "ar" branch, and reads it as Arabic. Any text change must be made in both
+                    // places.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                     allNumbers.FlowDirection = FlowDirection.RightToLeft;

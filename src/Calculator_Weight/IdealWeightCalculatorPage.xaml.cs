@@ -90,8 +90,8 @@ namespace LifeStyle.Views.Calculator_Weight
             }
         }
         /// <summary>
-        /// Checks run in this order: all three fields non-empty, all three parsed values above
-        /// zero, all three passing OnlyNumberVaildation, then a chosen gender. Age is only checked
+        /// Checks run in this order: all three fields non-empty, all three numbers above zero,
+        /// all three passing OnlyNumberVaildation, then a chosen gender. Age is only checked
         /// here and takes no part in either formula.
         /// </summary>
         private void CalculateClicked(object sender, EventArgs e)
@@ -102,7 +102,8 @@ namespace LifeStyle.Views.Calculator_Weight
                 // result.
                 if (!string.IsNullOrEmpty(englishWeightEntry.Text)&&!string.IsNullOrEmpty(englishAgeEntry.Text)&&!string.IsNullOrEmpty(englishLengthEntry.Text))
                 {
-                    if(double.Parse(englishWeightEntry.Text)>0&&double.Parse(englishAgeEntry.Text)>0&& double.Parse(englishLengthEntry.Text) > 0)
+                    // Text that is not a number fails here too, and gets the numbers toast below.
+                    if(double.TryParse(englishWeightEntry.Text, out double weightValue) && weightValue > 0 && double.TryParse(englishAgeEntry.Text, out double ageValue) && ageValue > 0 && double.TryParse(englishLengthEntry.Text, out double lengthValue) && lengthValue > 0)
                     {
                         if(ValidationServices.OnlyNumberVaildation(englishWeightEntry.Text) && ValidationServices.OnlyNumberVaildation(englishAgeEntry.Text) && ValidationServices.OnlyNumberVaildation(englishLengthEntry.Text))
                         {
@@ -493,8 +494,9 @@ namespace LifeStyle.Views.Calculator_Weight
                 }
                 else
                 {
-                    // With no saved setting, the layout falls back to Arabic. This block mirrors
-                    // the "ar" branch, so keep the two in step.
+                    // With no saved setting, the layout falls back to Arabic, and the page reads
+                    // it as Arabic. This block mirrors the "ar" branch, so keep the two in step.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                     allNumbers.FlowDirection = FlowDirection.RightToLeft;

@@ -44,17 +44,20 @@ namespace LifeStyle.Tests
             Assert.Equal(band, AppScreen.Find<Label>("bodyStatusEnglish").Text);
         }
 
-        [Fact]
-        public void IdealWeightWantsEveryField()
+        // J23: an empty field, or one that is not a number, gets its toast and no result.
+        [Theory]
+        [InlineData("", "Fill All Fields Please")]
+        [InlineData("seventy", "Enter Only Numbers")]
+        public void IdealWeightWantsEveryFieldAsANumber(string weight, string toast)
         {
             OpenAsGuest("calWeight");
             AppScreen.Tap("IdealButton");
             AppScreen.WaitFor<IdealWeightCalculatorPage>();
-            FillBody("englishMaleImage", "30", "", "175");
+            FillBody("englishMaleImage", "30", weight, "175");
 
             AppScreen.Tap("computeButton");
 
-            AppScreen.WaitToast("Fill All Fields Please");
+            AppScreen.WaitToast(toast);
             Assert.Null(AppScreen.Popup);
         }
 
@@ -78,6 +81,7 @@ namespace LifeStyle.Tests
             Assert.Equal(calories + " Calory", AppScreen.Find<Label>("englishCaloriesDialy").Text);
         }
 
+        // J24: an empty field (like text that is not a number) gets the toast on the first step.
         [Fact]
         public void DailyCalorieNeedStaysOnTheFirstStepWithAnEmptyField()
         {
@@ -87,6 +91,7 @@ namespace LifeStyle.Tests
 
             AppScreen.Tap("continueButton");
 
+            AppScreen.WaitToast("Fill All Fields Must be greater than 0");
             Assert.True(AppScreen.Find<StackLayout>("FirstStack").IsVisible);
             Assert.False(AppScreen.Find<StackLayout>("EnglishSecondStack").IsVisible);
         }

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using FFImageLoading.Forms;
 using LifeStyle.Models;
 using LifeStyle.Services;
@@ -270,6 +272,34 @@ namespace LifeStyle.Tests
                 Assert.Equal(url, AppScreen.Find<Label>(label).Text);
                 AppScreen.Tap(label);
                 AppScreen.Until(() => AppScreen.Toasts.Contains("[browser] " + url), "the browser on " + url);
+            }
+        }
+
+        // J19: while the contacts are still loading (a server that never answers), a tap on a row
+        // opens nothing and the page stays.
+        [Fact]
+        public void FollowUsRowsOpenNothingBeforeTheContactsLoad()
+        {
+            StartHome("en");
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            string url = Environment.GetEnvironmentVariable("LIFESTYLE_API_URL");
+            try
+            {
+                Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", $"http://127.0.0.1:{((IPEndPoint)silent.LocalEndpoint).Port}/");
+                OpenItem<FollowUsPage>("en", "Follow Us", null);
+
+                foreach (var label in new[] { "englishWebsite", "englishFacebook", "englishInstgram", "englishTwitter", "englishLinkedIn" })
+                    AppScreen.Tap(label);
+
+                System.Threading.Thread.Sleep(500);
+                Assert.DoesNotContain(AppScreen.Toasts, l => l.StartsWith("[browser]"));
+                Assert.IsType<FollowUsPage>(AppScreen.Page);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", url);
+                silent.Stop();
             }
         }
 
