@@ -81,16 +81,16 @@ namespace LifeStyle.Views.WaterPages
                                     NewList = new List<WaterListDurations>();
                                     WaterListDurations FirstTime = new WaterListDurations();
                                     // The wake-up and sleeping times keep only their hour, minute
-                                    // and second and are moved onto today's date. When the
-                                    // sleeping time is earlier in the day than the wake-up time,
-                                    // the loop below never runs and only the wake-up entry is
-                                    // stored.
+                                    // and second and are moved onto today's date. A sleeping time
+                                    // earlier in the day than the wake-up time is a bedtime after
+                                    // midnight, so it moves onto tomorrow.
                                     FirstTime.SleepingTime = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day,WaterSetting.WakeUpTime.Hour, WaterSetting.WakeUpTime.Minute, WaterSetting.WakeUpTime.Second);
                                     FirstTime.StringSleepingTime = FirstTime.SleepingTime.ToString("hh:mm tt");
                                     FirstTime.ArabicText = "المرة القادمة";
                                     FirstTime.EnglishText = "Next Time";
                                     NewList.Add(FirstTime);
                                     var EndTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, WaterSetting.SleepingTime.Hour, WaterSetting.SleepingTime.Minute, WaterSetting.SleepingTime.Second);
+                                    if (EndTime < FirstTime.SleepingTime) EndTime = EndTime.AddDays(1);
                                     var newTime = FirstTime.SleepingTime;
                                     // Each pass adds one reminder Duration minutes after the
                                     // previous one, starting from the wake-up time. The check uses
@@ -122,6 +122,7 @@ namespace LifeStyle.Views.WaterPages
                                         FirstTime.EnglishText = "Next Time";
                                         NewList.Add(FirstTime);
                                         var EndTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, WaterSetting.SleepingTime.Hour, WaterSetting.SleepingTime.Minute, WaterSetting.SleepingTime.Second);
+                                        if (EndTime < FirstTime.SleepingTime) EndTime = EndTime.AddDays(1);
                                         var newTime = FirstTime.SleepingTime;
                                         while (newTime <= EndTime)
                                         {
@@ -139,11 +140,13 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         // A schedule is generated here when the stored day is
                                         // later than today within the same month and year, or
-                                        // earlier while no entry for today exists yet (as on the
-                                        // setting page). The else-if below is never reached.
+                                        // earlier while today's schedule (from today's wake-up
+                                        // time on; a schedule past midnight leaves earlier times
+                                        // on today) is not stored yet, as on the setting page. The
+                                        // else-if below is never reached.
                                         if (item.SleepingTime.Day != DateTime.Now.Day)
                                         {
-                                            if (item.SleepingTime.Day > DateTime.Now.Day || !allList.Where(x => x.SleepingTime.Day == DateTime.Now.Day).Any())
+                                            if (item.SleepingTime.Day > DateTime.Now.Day || !allList.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= WaterSetting.WakeUpTime.TimeOfDay).Any())
                                             {
                                                 NewList = new List<WaterListDurations>();
                                                 WaterListDurations FirstTime = new WaterListDurations();
@@ -153,6 +156,7 @@ namespace LifeStyle.Views.WaterPages
                                                 FirstTime.EnglishText = "Next Time";
                                                 NewList.Add(FirstTime);
                                                 var EndTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, WaterSetting.SleepingTime.Hour, WaterSetting.SleepingTime.Minute, WaterSetting.SleepingTime.Second);
+                                                if (EndTime < FirstTime.SleepingTime) EndTime = EndTime.AddDays(1);
                                                 var newTime = FirstTime.SleepingTime;
                                                 while (newTime <= EndTime)
                                                 {
@@ -179,6 +183,7 @@ namespace LifeStyle.Views.WaterPages
                                                 FirstTime.EnglishText = "Next Time";
                                                 NewList.Add(FirstTime);
                                                 var EndTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, WaterSetting.SleepingTime.Hour, WaterSetting.SleepingTime.Minute, WaterSetting.SleepingTime.Second);
+                                                if (EndTime < FirstTime.SleepingTime) EndTime = EndTime.AddDays(1);
                                                 var newTime = FirstTime.SleepingTime;
                                                 while (newTime <= EndTime)
                                                 {
@@ -201,7 +206,9 @@ namespace LifeStyle.Views.WaterPages
                             {
                                 AddedList.Add(item);
                             }
-                            if (NewList != null)
+                            // Today's schedule is added only when it is not stored yet, whatever
+                            // earlier days, months or years are kept beside it.
+                            if (NewList != null && !allList.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= WaterSetting.WakeUpTime.TimeOfDay).Any())
                             {
                                 foreach (var item in NewList)
                                 {
@@ -223,6 +230,7 @@ namespace LifeStyle.Views.WaterPages
                             FirstTime.EnglishText = "Next Time";
                             NewList.Add(FirstTime);
                             var EndTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, WaterSetting.SleepingTime.Hour, WaterSetting.SleepingTime.Minute, WaterSetting.SleepingTime.Second);
+                            if (EndTime < FirstTime.SleepingTime) EndTime = EndTime.AddDays(1);
                             var newTime = FirstTime.SleepingTime;
                             while (newTime <= EndTime)
                             {
@@ -360,9 +368,6 @@ namespace LifeStyle.Views.WaterPages
                     }
                     else
                     {
-                        // AppLanguage is null when no language setting is stored, and this
-                        // dereference then throws into the catch below before the login page is
-                        // set.
                         if (AppLanguage.language.Equals("ar"))
                         {
                             UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(2));
@@ -440,7 +445,7 @@ namespace LifeStyle.Views.WaterPages
                 // The newest drink is placed first and the previously stored entries follow, so
                 // the list shows the most recent drink at the top. The table is then dropped and
                 // rewritten with the combined collection, which keeps entries from every day,
-                // including earlier ones.
+                // including earlier ones; the list shows today's only, as on appearing.
                 AllTimesWaterDrink = new ObservableCollection<AllDailyTimesDrink>();
                 //first add the new 
                 AllTimesWaterDrink.Add(new AllDailyTimesDrink()
@@ -458,7 +463,7 @@ namespace LifeStyle.Views.WaterPages
                     {
                         AllTimesWaterDrink.Add(item);
                     }
-                    DayTimesDrinkWaterList.ItemsSource = AllTimesWaterDrink;
+                    DayTimesDrinkWaterList.ItemsSource = AllTimesWaterDrink.Where(x => x.Date.Date == DateTime.Today).ToList();
                     SqliteService.DropTable<AllDailyTimesDrink>();
                     SqliteService.InsertObservable(ref AllTimesWaterDrink);
                 }
@@ -507,7 +512,9 @@ namespace LifeStyle.Views.WaterPages
                 }
                 else
                 {
-                    // When no language setting is stored, the Arabic layout is the default.
+                    // When no language setting is stored, the Arabic layout is the default, and
+                    // the page reads it as Arabic.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                 }

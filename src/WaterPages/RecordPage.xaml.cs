@@ -147,9 +147,9 @@ namespace LifeStyle.Views.WaterPages
                 //fill picker 
                 try
                 {
-                    // Clearing the items first keeps OnAppearing from adding to the list each time
-                    // the page reappears.
-                    MonthPicker.Items.Clear();
+                    // Clearing the items source first keeps OnAppearing from adding to the list
+                    // each time the page reappears (Items cannot be cleared while it is set).
+                    MonthPicker.ItemsSource = null;
 
                     // The order must stay January to December. The picker index maps to month
                     // index + 1 in MonthPicker_SelectedIndexChanged.
@@ -235,8 +235,8 @@ namespace LifeStyle.Views.WaterPages
             {
                 //check if not null
                 AppLanguage = SqliteService.GetOneObject<AppSetting>();
-                // If no setting is stored, AppLanguage stays null and the Arabic header is shown
-                // by default.
+                // If no setting is stored, the Arabic header is shown by default and the page
+                // reads the language as Arabic.
                 if (AppLanguage != null)
                 {
                     //if arabic show arabic page
@@ -260,6 +260,7 @@ namespace LifeStyle.Views.WaterPages
                 //by default show arabic page
                 else
                 {
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                 }
@@ -350,7 +351,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -431,7 +432,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -509,7 +510,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -587,7 +588,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -665,7 +666,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -743,7 +744,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -821,7 +822,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -899,7 +900,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -977,7 +978,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -1055,7 +1056,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -1133,7 +1134,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -1211,7 +1212,7 @@ namespace LifeStyle.Views.WaterPages
                                     {
                                         Label = item.DrinkDate.ToString("dd"),
                                         ValueLabel = item.TotalWaterQuantityDrink.ToString(),
-
+                                        Color = SKColor.Parse("#008000"),
                                     });
                                 }
                                 else
@@ -1257,6 +1258,10 @@ namespace LifeStyle.Views.WaterPages
             }
             catch (Exception er)
             {
+                // A month that could not be loaded hides the chart of the month shown before.
+                Chart1.IsVisible = false;
+                label.IsVisible = true;
+                label.Text = AppLanguage.language.Equals("ar") ? "لا توجد سجلات تم تسجيلها" : "No Record Found";
             }
         }
     }

@@ -55,8 +55,7 @@ namespace LifeStyle.Views.WaterPages
             try
             {
                 base.OnAppearing();
-                // Null means nothing has been saved yet, or the settings table was dropped by a
-                // Save that then failed.
+                // Null means nothing has been saved yet.
                 OldSettings = SqliteService.GetOneObject<WaterSettingModel>();
                 if (OldSettings != null)
                 {
@@ -129,7 +128,9 @@ namespace LifeStyle.Views.WaterPages
                         {
                             // Any stored entry that is not from today causes today's list to be
                             // rebuilt. Each such entry rebuilds it again and replaces the earlier
-                            // list, so at most one copy of today's times is appended below.
+                            // list, so at most one copy of today's times is appended below, and
+                            // none when today's times are already stored. A bedtime earlier on the
+                            // clock than the wake-up time falls after midnight, on tomorrow.
                             if (item.SleepingTime.Year != DateTime.Now.Year)
                             {
                                 todayListDurations = new List<WaterListDurations>();
@@ -143,6 +144,7 @@ namespace LifeStyle.Views.WaterPages
                                 todayListDurations.Add(oneItem);
                                 //end first time
                                 var sleeping = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, OldSettings.SleepingTime.Hour, OldSettings.SleepingTime.Minute, OldSettings.SleepingTime.Second);
+                                if (sleeping < wakeup) sleeping = sleeping.AddDays(1);
                                 // The loop stops before adding a time that would pass bedtime, so
                                 // every generated time stays at or before sleeping. Example: wake
                                 // 07:00, sleep 09:00, 45 min gives 07:00, 07:45, 08:30.
@@ -176,6 +178,7 @@ namespace LifeStyle.Views.WaterPages
                                 todayListDurations.Add(oneItem);
                                 //end first time
                                 var sleeping = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, OldSettings.SleepingTime.Hour, OldSettings.SleepingTime.Minute, OldSettings.SleepingTime.Second);
+                                if (sleeping < wakeup) sleeping = sleeping.AddDays(1);
                                 while (wakeup <= sleeping)
                                 {
                                     var element = new WaterListDurations();
@@ -196,8 +199,8 @@ namespace LifeStyle.Views.WaterPages
                             {
                                 // A stored day-of-month later than today, within the same month
                                 // and year, only happens if the device clock moved backward.
-                                // Today's list is regenerated without checking for an existing
-                                // entry for today.
+                                // Today's list is regenerated, and appended below only when
+                                // today's times are not stored yet.
                                 if (item.SleepingTime.Day > DateTime.Now.Day)
                                 {
                                     todayListDurations = new List<WaterListDurations>();
@@ -211,6 +214,7 @@ namespace LifeStyle.Views.WaterPages
                                     todayListDurations.Add(oneItem);
                                     //end first time
                                     var sleeping = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, OldSettings.SleepingTime.Hour, OldSettings.SleepingTime.Minute, OldSettings.SleepingTime.Second);
+                                    if (sleeping < wakeup) sleeping = sleeping.AddDays(1);
                                     while (wakeup <= sleeping)
                                     {
                                         var element = new WaterListDurations();
@@ -228,10 +232,11 @@ namespace LifeStyle.Views.WaterPages
                                 }
                                 else if (item.SleepingTime.Day < DateTime.Now.Day)
                                 {
-                                    // An older entry triggers regeneration only when no entry for
-                                    // today's day-of-month exists yet. This stops repeated visits
-                                    // on the same day from appending the schedule again.
-                                    if (!OldDurations.Where(x => x.SleepingTime.Day == DateTime.Now.Day).Any())
+                                    // An older entry triggers regeneration only when today's times
+                                    // (from today's wake-up time on; last night's times past
+                                    // midnight fall on today) are not stored yet. This stops
+                                    // repeated visits on the same day from appending them again.
+                                    if (!OldDurations.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= OldSettings.WakeUpTime.TimeOfDay).Any())
                                     {
                                         todayListDurations = new List<WaterListDurations>();
                                         //first time
@@ -244,6 +249,7 @@ namespace LifeStyle.Views.WaterPages
                                         todayListDurations.Add(oneItem);
                                         //end first time
                                         var sleeping = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, OldSettings.SleepingTime.Hour, OldSettings.SleepingTime.Minute, OldSettings.SleepingTime.Second);
+                                        if (sleeping < wakeup) sleeping = sleeping.AddDays(1);
                                         while (wakeup <= sleeping)
                                         {
                                             var element = new WaterListDurations();
@@ -274,9 +280,10 @@ namespace LifeStyle.Views.WaterPages
                         {
                             durationsList.Add(item);
                         }
-                        // This stays null when every stored entry is already from today, and then
+                        // This stays null when every stored entry is already from today; when
+                        // today's times are already stored beside older ones it is not added. Then
                         // only the old entries are written back.
-                        if (todayListDurations != null)
+                        if (todayListDurations != null && !OldDurations.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= OldSettings.WakeUpTime.TimeOfDay).Any())
                         {
                             foreach (var item in todayListDurations)
                             {
@@ -300,6 +307,7 @@ namespace LifeStyle.Views.WaterPages
                         firsttime.EnglishText = "Next Time";
                         todayListDurations.Add(firsttime);
                         var sleeping = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, OldSettings.SleepingTime.Hour, OldSettings.SleepingTime.Minute, OldSettings.SleepingTime.Second);
+                        if (sleeping < wakeup) sleeping = sleeping.AddDays(1);
                         while (wakeup <= sleeping)
                         {
                             var element = new WaterListDurations();
@@ -335,8 +343,6 @@ namespace LifeStyle.Views.WaterPages
                 }
                 else
                 {
-                    // This throws when no AppSetting row exists. The outer catch then swallows it,
-                    // so no toast appears in that case.
                     if (AppLanguage.language.Equals("ar"))
                     {
                         UserDialogs.Instance.Toast("حدد الإعدادات من فضلك", TimeSpan.FromSeconds(4));
@@ -363,8 +369,8 @@ namespace LifeStyle.Views.WaterPages
         }
         
         /// <summary>
-        /// With no stored AppSetting the Arabic layout is shown, and the Arabic title from the XAML
-        /// stays. Only English changes the title.
+        /// With no stored AppSetting the Arabic layout is shown, the page reads it as Arabic, and the
+        /// Arabic title from the XAML stays. Only English changes the title.
         /// </summary>
         public void DetectLanguage()
         {
@@ -387,6 +393,7 @@ namespace LifeStyle.Views.WaterPages
                 }
                 else
                 {
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                 }
@@ -603,22 +610,16 @@ namespace LifeStyle.Views.WaterPages
             {
                 if (!string.IsNullOrEmpty(App.UserId))
                 {
-                    try
-                    {
-                        // The stored settings row is dropped before validation. If a toast below
-                        // rejects the input or the server save fails, no local settings remain.
-                        // The next OnAppearing then finds null and shows the prompt toast.
-                        SqliteService.DropTable<WaterSettingModel>();
-                    }
-                    catch (Exception ex)
-                    { var error = ex.Message; }
+                    // Set once the server saved the setting; a refused Save keeps the stored
+                    // setting and reminders.
+                    bool saved = false;
                     if (ArabicStack.IsVisible)
                     {
                         UserWakeUpTime = ArabicWakeUpPicker.Time;
                         UserSleepingTime = ArabicSleepingPicker.Time;
                         // Only hours and minutes are compared, so seconds never count toward the
-                        // same-time rule. A bedtime earlier than wake-up passes this check, and
-                        // that yields a schedule with only the wake-up entry plus one step.
+                        // same-time rule. A bedtime earlier than wake-up passes this check, as a
+                        // bedtime after midnight.
                         if (UserWakeUpTime.Hours == UserSleepingTime.Hours && UserWakeUpTime.Minutes == UserSleepingTime.Minutes)
                         {
                             UserDialogs.Instance.Toast("وقت الأستيقاظ والنوم يجب ان يكونوا مختلفين", TimeSpan.FromSeconds(2));
@@ -670,10 +671,12 @@ namespace LifeStyle.Views.WaterPages
                                 if (result.isSucess)
                                 {
                                     UserDialogs.Instance.Toast("تم الحفظ بنجاح", TimeSpan.FromSeconds(2));
+                                    saved = true;
                                     var toRemoved = result.data;
-                                    // The row is inserted after the table drop above, so the table
+                                    // The row is inserted after the table drop, so the table
                                     // holds at most this one settings row. GetOneObject in
                                     // OnAppearing relies on that.
+                                    SqliteService.DropTable<WaterSettingModel>();
                                     SqliteService.Insert<WaterSettingModel>(ref toRemoved);
                                     await Navigation.PopModalAsync();
                                 }
@@ -744,8 +747,10 @@ namespace LifeStyle.Views.WaterPages
                                         // insert, while on the Arabic path the insert comes first.
                                         // Either way the local row holds result.data as returned
                                         // by the server, not toSave.
+                                        saved = true;
                                         await Navigation.PopModalAsync();
                                         var toRemoved = result.data;
+                                        SqliteService.DropTable<WaterSettingModel>();
                                         SqliteService.Insert<WaterSettingModel>(ref toRemoved);
                                     }
                                     else
@@ -764,10 +769,10 @@ namespace LifeStyle.Views.WaterPages
 
                     }
 
-                    // This list is rebuilt on every Save path where a user id is present,
-                    // including after a failed server save or a failed validation. When the
-                    // same-time check returns early it is skipped. The list starts with the
-                    // wake-up time itself, and each further entry adds one interval.
+                    // This list is rebuilt only once the server saved the setting. The list
+                    // starts with the wake-up time itself, and each further entry adds one
+                    // interval.
+                    if (!saved) return;
                     List<WaterListDurations> DurationList = new List<WaterListDurations>();
                     WaterListDurations model = new WaterListDurations();
                     model.SleepingTime = wakeUp;
@@ -780,7 +785,8 @@ namespace LifeStyle.Views.WaterPages
                         // The step is taken from wakeUp, not from i, and wakeUp is advanced in the
                         // body, so after the first pass i is the entry the next pass adds and no
                         // later entry passes sleep. Example: wake 07:00, sleep 08:00, 30 min gives
-                        // 07:00, 07:30, 08:00.
+                        // 07:00, 07:30, 08:00. A bedtime earlier on the clock is after midnight.
+                        if (sleep < wakeUp) sleep = sleep.AddDays(1);
                         for (DateTime i = wakeUp; i <= sleep; i = wakeUp.AddMinutes(UserDurationTime))
                         {
                             WaterListDurations thirtyModel = new WaterListDurations();
@@ -804,8 +810,7 @@ namespace LifeStyle.Views.WaterPages
                 }
                 else
                 {
-                    // The main page is replaced before the toast. AppLanguage may be null here,
-                    // which throws, and the outer catch then hides that toast.
+                    // The main page is replaced before the toast.
                     App.Current.MainPage = new LifeStyle.Views.User.LoginPage();
                     if (AppLanguage.language.Equals("ar"))
                     {

@@ -42,10 +42,10 @@ namespace LifeStyle.Views.WaterPages.PopUpPages
         {
             try
             {
-                AppLanguage = SqliteService.GetOneObject<AppSetting>();
+                // With no setting row the language falls back to Arabic, as on the other pages.
+                AppLanguage = SqliteService.GetOneObject<AppSetting>() ?? new AppSetting { language = "ar" };
                 // Only the exact code "ar" selects the Arabic label; any other saved language
-                // shows "Close", and if no setting row loads, the exception is swallowed and the
-                // XAML default "Close" stays.
+                // shows "Close".
                 if (AppLanguage.language.Equals("ar"))
                 {
                     button.Text = "إغلاق";
