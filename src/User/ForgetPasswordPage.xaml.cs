@@ -155,6 +155,7 @@ namespace LifeStyle.Views.User
                 }
                 else
                 {
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                 }

@@ -72,9 +72,9 @@ namespace LifeStyle.Views.User
                 else
                 {
                     App.Current.MainPage = new LoginPage();
-                    // AppLanguage is set by DetectLanguage in the constructor and may be null when
-                    // no setting row exists; here and in every message branch below, language is
-                    // read without a null check.
+                    // AppLanguage is set by DetectLanguage in the constructor ("ar" when no
+                    // setting row exists), so here and in every message branch below it is read
+                    // directly.
                     if (AppLanguage.language.Equals("ar"))
                     {
                         UserDialogs.Instance.Toast("يجب تسجيل الدخول");
@@ -179,6 +179,7 @@ namespace LifeStyle.Views.User
                 else
                 {
                     
+                        AppLanguage = new AppSetting { language = "ar" };
                         EnglishStack.IsVisible = false;
                         ArabicStack.IsVisible = true;
                    

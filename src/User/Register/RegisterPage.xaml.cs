@@ -174,8 +174,10 @@ namespace LifeStyle.Views.User.Register
                 else
                 {
                     // With no saved setting the page takes the Arabic layout, so Arabic is the
-                    // default language. This branch also right-aligns the two password fields,
-                    // which the saved-Arabic branch above does not.
+                    // default language, and the page reads it as Arabic. This branch also
+                    // right-aligns the two password fields, which the saved-Arabic branch above
+                    // does not.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
 
@@ -290,9 +292,9 @@ namespace LifeStyle.Views.User.Register
                                             App.registerUserModel.Password = EnglishPassword.Text;
                                             App.registerUserModel.ConfirmPasword = EnglishConfirmPassword.Text;
                                             App.registerUserModel.Gender = genderValue;
-                                            // Reads AppLanguage.language directly; the toasts in
-                                            // this method make the same read, so they all rely on
-                                            // DetectLanguage having found a saved setting.
+                                            // DetectLanguage always leaves AppLanguage set ("ar"
+                                            // when no setting is saved), so this and the toasts
+                                            // read it directly.
                                             App.registerUserModel.LangApp = AppLanguage.language;
                                             // The BindingContext is cast back to the AllViewModel
                                             // set in the constructor. Replacing the BindingContext
