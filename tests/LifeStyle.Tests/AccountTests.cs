@@ -9,6 +9,7 @@ using LifeStyle.Views;
 using LifeStyle.Views.User;
 using LifeStyle.Views.User.Register;
 using LifeStyle.Views.User.Register.MyQuestionsPages;
+using Phone;
 using Xamarin.Forms;
 using Xunit;
 
@@ -111,7 +112,16 @@ namespace LifeStyle.Tests
             AppScreen.Tap("button");
         }
 
-        // J04 + J06
+        // The questionnaire page's back arrow, to the step before.
+        static void BackTo<TPage>() where TPage : Page
+        {
+            AppScreen.TapText("left_arrow");
+            AppScreen.WaitFor<TPage>();
+        }
+
+        // J04 + J06. The user changes answers on the way (a ticked "none" gives way to a ticked
+        // item and the other way round), then goes back to the motion step and answers the
+        // later steps again: the server gets each step's last answers, once.
         [Fact]
         public void ANewUserRegistersAnswersTheQuestionnaireAndReachesHome()
         {
@@ -126,12 +136,26 @@ namespace LifeStyle.Tests
             AppScreen.WaitToast("Enter Your Weight Please");
             AppScreen.Type("weightEntry", "70");
             AppScreen.Tap("button");
-            Step<MotionRatePage>("Detect Motion average ?", "midRadioButton");
-            Step<FoodTypesPage>("Choose your overtesting food", "desert");
+            Step<MotionRatePage>("Detect Motion average ?", "fewRadioButton", "midRadioButton");
+            Step<FoodTypesPage>("Choose your overtesting food", "cheese");
+            Step<OvereatingAveragePage>("Detect Overeating average ?", "sometimesRadioButton");
+            Step<DayDescriptionPage>("Choose Describe Day", "OnDesk");
+            Step<MyQualitiesPage>("Choose What You Suffer From", "EatLate", "None");
+            Step<MyDeasesPage>("Choose Deases You Suffer From", "ArabicNone", "ArabicPressure");
+            AppScreen.WaitFor<FullBodyImagePage>();
+            PhoneDevice.BackButton();
+            AppScreen.WaitFor<MyDeasesPage>();
+            BackTo<MyQualitiesPage>();
+            BackTo<DayDescriptionPage>();
+            BackTo<OvereatingAveragePage>();
+            BackTo<FoodTypesPage>();
+            BackTo<MotionRatePage>();
+            AppScreen.Tap("button");
+            Step<FoodTypesPage>("Choose your overtesting food", "desert", "fries", "fries");
             Step<OvereatingAveragePage>("Detect Overeating average ?", "oftenRadioButton");
             Step<DayDescriptionPage>("Choose Describe Day", "InHome");
-            Step<MyQualitiesPage>("Choose What You Suffer From", "EatLate");
-            Step<MyDeasesPage>("Choose Deases You Suffer From", "ArabicNone");
+            Step<MyQualitiesPage>("Choose What You Suffer From", "None", "EatLate");
+            Step<MyDeasesPage>("Choose Deases You Suffer From", "ArabicPressure", "ArabicNone");
             AppScreen.WaitFor<FullBodyImagePage>();
             AppScreen.TapText("add_photo.jpg");
             AppScreen.Until(() => AppScreen.Find<CachedImage>("image").Source is StreamImageSource, "the picked photo");

@@ -34,8 +34,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         }
 
         /// <summary>
-        /// Adds exactly one answer per tap and then opens the next page modally. Tapping again
-        /// after coming back adds a second answer, because nothing here removes the earlier one.
+        /// Replaces this question's answer with the checked option and then opens the next page
+        /// modally, so tapping again after coming back leaves one answer.
         /// </summary>
         private void NextClicked(object sender, EventArgs e)
         {
@@ -56,6 +56,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 }
                 else
                 {
+                    App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "Describe Your Day ?");
                     // The if/else chain keeps only the first checked option, in the order home,
                     // feet, desk, craft. The radio group normally allows just one, so the order
                     // only matters if more than one is set.

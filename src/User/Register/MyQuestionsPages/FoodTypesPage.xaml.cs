@@ -20,6 +20,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 // This must run after InitializeComponent, because it writes to named controls
                 // that exist only once the XAML is loaded.
                 DetectLanguage();
+                // A new page starts with no box ticked, so the answers of an earlier visit go.
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?");
             }
             catch (Exception)
             {
@@ -30,10 +32,11 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-              // Each pick is appended to the registration model shared through App, so it travels
-              // to later pages. It stores both English and Arabic texts whatever the display
-              // language is.
-              App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Fries", QuestionAr= "ما هى الانواع التى تفرط فيها ؟",AnswerAr= "مقليات"  });
+              // Each change replaces this box's answer in the registration model shared through
+              // App: a ticked box has one, an unticked box none. It stores both English and Arabic
+              // texts whatever the display language is.
+              App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Fries");
+              if (fries.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Fries", QuestionAr= "ما هى الانواع التى تفرط فيها ؟",AnswerAr= "مقليات"  });
             }
             catch (Exception ex)
             {
@@ -44,7 +47,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Desert" , QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "حلويات" });
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Desert");
+                if (desert.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Desert" , QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "حلويات" });
             }
             catch (Exception ex)
             {
@@ -55,7 +59,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Bakeries", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "مخبوزات" });
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Bakeries");
+                if (bakeries.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Bakeries", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "مخبوزات" });
             }
             catch (Exception ex)
             {
@@ -66,7 +71,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Cheese", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "جبن" });
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Cheese");
+                if (cheese.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Cheese", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "جبن" });
             }
             catch (Exception ex)
             {
@@ -77,7 +83,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Animal Protin", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "بروتين حيوانى" });
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Animal Protin");
+                if (animalProtin.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Animal Protin", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "بروتين حيوانى" });
             }
             catch (Exception ex)
             {
@@ -89,7 +96,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Soft drinks", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "مشروبات غازية" });
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Soft drinks");
+                if (Softdrinks.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Soft drinks", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "مشروبات غازية" });
             }
             catch (Exception ex)
             {

@@ -36,8 +36,9 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                // Each Checked event appends a new answer and never removes one, so changing the
-                // choice leaves every earlier pick in QuestionSystems as well.
+                // Each Checked event replaces the earlier answer to this question, so changing
+                // the choice leaves only the current pick in QuestionSystems.
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What is your motion average ?");
                 App.registerUserModel.QuestionSystems.Add(new UserAnswer()
                 {
                     QuestionEn = "What is your motion average ?",
@@ -59,6 +60,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What is your motion average ?");
                 App.registerUserModel.QuestionSystems.Add(new UserAnswer()
                 {
                     QuestionEn = "What is your motion average ?",
@@ -76,6 +78,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What is your motion average ?");
                 App.registerUserModel.QuestionSystems.Add(new UserAnswer()
                 {
                     QuestionEn = "What is your motion average ?",
@@ -93,6 +96,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What is your motion average ?");
                 App.registerUserModel.QuestionSystems.Add(new UserAnswer()
                 {
                     QuestionEn = "What is your motion average ?",

@@ -31,6 +31,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 // the page moves on. Otherwise only a short toast is shown.
                 if (ArabicPressure.IsChecked || ArabicPregnant.IsChecked || ArabicSugar.IsChecked || ArabicHeartProblems.IsChecked || ArabicImmunology.IsChecked || ArabicKidneysProblems.IsChecked || ArabicBloodDiseases.IsChecked || ArabicNone.IsChecked)
                 {
+                    App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What is your deases ?");
                     if (ArabicPressure.IsChecked)
                     {
                         // Each ticked box adds one answer to the shared registration model, with
@@ -154,8 +155,9 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                // Runs on every change of "none", whether it was ticked or unticked, and clears
-                // all seven illness boxes. Their handlers in turn set "none" to false.
+                // Runs on every change of "none"; only ticking it clears the seven illness boxes,
+                // whose handlers then leave "none" as it is.
+                if (!ArabicNone.IsChecked) return;
                 ArabicPressure.IsChecked = false;
                 ArabicBloodDiseases.IsChecked = false;
                 ArabicKidneysProblems.IsChecked = false;
@@ -172,9 +174,9 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         {
             try
             {
-                // Any illness box changing clears "none", so "none" never stays ticked alongside
-                // an illness. If "none" was ticked, this change fires its own handler too.
-                ArabicNone.IsChecked = false;
+                // Ticking an illness box clears "none", so "none" never stays ticked alongside an
+                // illness; unticking one (as "none" does) leaves "none" as it is.
+                if (((Plugin.InputKit.Shared.Controls.CheckBox)sender).IsChecked) ArabicNone.IsChecked = false;
             }
             catch (Exception ex)
             { }

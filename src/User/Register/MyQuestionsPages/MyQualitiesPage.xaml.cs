@@ -41,8 +41,9 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 || None.IsChecked)
                 {
                     // Each ticked box adds its own answer, so several habits give several entries
-                    // sharing one question text; pressing Continue again after coming back adds
-                    // the same answers a second time.
+                    // sharing one question text; the earlier answers to it are removed first, so
+                    // pressing Continue again after coming back does not add them a second time.
+                    App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What is your problem ?");
                     if (SleepLittle.IsChecked)
                     {
                         App.registerUserModel.QuestionSystems.Add(new UserAnswer()
@@ -193,14 +194,14 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         }
 
         /// <summary>
-        /// Unchecking the other boxes fires their CheckChanged, which unchecks None again; so
-        /// checking None leaves every box cleared, and None cannot end up as the only choice
-        /// through this handler.
+        /// Ticking None clears the habit boxes; unticking it (as a habit's handler does) leaves
+        /// them as they are.
         /// </summary>
         private void None_CheckChanged(object sender, EventArgs e)
         {
             try
             {
+                if (!None.IsChecked) return;
                 SleepLittle.IsChecked = false;
                 EatLate.IsChecked = false;
                 OverSalat.IsChecked = false;
@@ -212,14 +213,14 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
         }
 
         /// <summary>
-        /// Shared by all five habit boxes in the XAML, so any habit change clears None and keeps
+        /// Shared by all five habit boxes in the XAML, so ticking any habit clears None and keeps
         /// None exclusive of the habits.
         /// </summary>
         private void SleepLittle_CheckChanged(object sender, EventArgs e)
         {
             try
             {
-                None.IsChecked = false;
+                if (((Plugin.InputKit.Shared.Controls.CheckBox)sender).IsChecked) None.IsChecked = false;
             }
             catch (Exception ex) { }
         }

@@ -11,7 +11,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
 {
     /// <summary>
     /// Questionnaire step after FoodTypesPage: how often the user overeats. Like MotionRatePage,
-    /// every Checked event appends one answer to App.registerUserModel.QuestionSystems.
+    /// every Checked event replaces this question's answer in App.registerUserModel.QuestionSystems.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OvereatingAveragePage : ContentPage
@@ -51,6 +51,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
             try
             {
                 int index = Array.IndexOf(Radios, sender);
+                App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == QuestionEn);
                 App.registerUserModel.QuestionSystems.Add(new UserAnswer()
                 {
                     QuestionEn = QuestionEn,
