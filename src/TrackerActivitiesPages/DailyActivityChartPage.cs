@@ -119,9 +119,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                     new Months {Name="نوفمبر" },
                     new Months {Name="ديسمبر" },
                 };
-                // If AppLanguage is null, this line throws before ItemsSource is set. The picker
-                // then has no months, and the empty catch below lets the chart load continue
-                // anyway.
+                // If this block throws, ItemsSource is not set. The picker then has no months,
+                // and the empty catch below lets the chart load continue anyway.
                 if (AppLanguage.language.Equals("ar"))
                 {
                     MonthPicker.ItemsSource = ArabicMonthsList;
@@ -401,8 +400,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
         {
             try
             {
-                // Reads a single AppSetting row. AppLanguage is null when the table has no row,
-                // and the other methods then read AppLanguage.language.
+                // Reads a single AppSetting row. When the table has no row, the else below sets
+                // Arabic, since the other methods read AppLanguage.language.
                 AppLanguage = SqliteService.GetOneObject<AppSetting>();
                 if (AppLanguage != null)
                 {
@@ -424,8 +423,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                 }
                 else
                 {
-                    // With no stored setting, the Arabic header is shown. The page title keeps its
-                    // XAML value.
+                    // With no stored setting, the Arabic header is shown and the page reads the
+                    // setting as Arabic. The page title keeps its XAML value.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                 }

@@ -46,9 +46,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                     if (List.data.Count > 0)
                     {
                         label.IsVisible =false;
-                        // AppLanguage is only set by DetectLanguage. If no setting was saved it
-                        // stays null, this call throws, and the empty catch leaves the list and
-                        // label in their default state.
+                        // AppLanguage is only set by DetectLanguage, to Arabic if no setting was
+                        // saved.
                         if (AppLanguage.language.Equals("ar"))
                             dailyToaltCaloriesListView.FlowDirection = FlowDirection.RightToLeft;
                         dailyToaltCaloriesListView.ItemsSource = List.data;
@@ -151,6 +150,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                 }
                 else
                 {
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
 

@@ -34,11 +34,12 @@ namespace LifeStyle.Tests
 
         // Registers an account on the back-end and stores it on the phone with weight 70 (as
         // after a login), so that the app opens Home; `log` gets the new user's id to log
-        // activities on the server before the app starts. Then Home → gym → the tracker menu.
-        static string OpenTrackerAsUser(Action<string> log = null)
+        // activities on the server before the app starts; `atHome` runs on Home. Then Home →
+        // gym → the tracker menu.
+        static string OpenTrackerAsUser(Action<string> log = null, string language = "en", Action atHome = null)
         {
             string id = null;
-            AppScreen.Start("en", _ =>
+            AppScreen.Start(language, _ =>
             {
                 var account = new RegisterModel { Email = Guid.NewGuid().ToString("N") + "@example.com", Password = "secret1", Gender = "Male" };
                 id = Api<ResponseRegisterUser>("Account/Register", account).data.Id;
@@ -47,6 +48,7 @@ namespace LifeStyle.Tests
                 log?.Invoke(id);
             });
             AppScreen.WaitFor<HomePage>();
+            atHome?.Invoke();
             AppScreen.Tap("gym");
             AppScreen.WaitFor<MainTrakerButtonsPage>();
             return id;
@@ -59,6 +61,17 @@ namespace LifeStyle.Tests
             AppScreen.TapText(tile);
             AppScreen.Until(() => page.IsInstanceOfType(AppScreen.Page), "page " + page.Name);
         }
+
+        // Each activity's tile on the activities page and the page it opens.
+        public static TheoryData<string, Type> Activities => new TheoryData<string, Type>
+        {
+            { "walk", typeof(WalkPage) }, { "main_running", typeof(RunningPage) }, { "ride_bike", typeof(RideBikePage) },
+            { "pool", typeof(PoolPage) }, { "main_escouat", typeof(EscouatPage) }, { "body_lifting", typeof(BodyLiftingPage) },
+            { "morning_exercises", typeof(MorningExcercisePage) }, { "tension_rope", typeof(TensionRopePage) },
+        };
+
+        public static IEnumerable<object[]> ActivitiesInBothLanguages =>
+            new[] { "en", "ar" }.SelectMany(language => Activities.Select(row => row.Append(language).ToArray()));
 
         static int Count(string toast) => AppScreen.Toasts.Count(t => t == toast);
 
@@ -109,14 +122,7 @@ namespace LifeStyle.Tests
 
         // Without a stored user, both Calculate and Add send the guest to the login page.
         [Theory]
-        [InlineData("walk", typeof(WalkPage))]
-        [InlineData("main_running", typeof(RunningPage))]
-        [InlineData("ride_bike", typeof(RideBikePage))]
-        [InlineData("pool", typeof(PoolPage))]
-        [InlineData("main_escouat", typeof(EscouatPage))]
-        [InlineData("body_lifting", typeof(BodyLiftingPage))]
-        [InlineData("morning_exercises", typeof(MorningExcercisePage))]
-        [InlineData("tension_rope", typeof(TensionRopePage))]
+        [MemberData(nameof(Activities))]
         public void ActivityWithoutAStoredUserSendsToLogin(string tile, Type page)
         {
             AppScreen.Start("en");
@@ -136,6 +142,78 @@ namespace LifeStyle.Tests
                 Assert.Equal(before + 1, Count("Must Create Account"));
             }
             Assert.DoesNotContain("Added Successfully", AppScreen.Toasts);
+        }
+
+        // The profile (menu header) takes any text as the weight. A signed-in user who saved
+        // "70 kg" there is told what failed and stays signed in on the activity page; nothing
+        // is logged.
+        [Theory]
+        [MemberData(nameof(Activities))]
+        public void ActivityWithAWeightThatIsNotANumberSaysWhyAndStays(string tile, Type page)
+        {
+            string userId = OpenTrackerAsUser(atHome: () =>
+            {
+                AppScreen.TapText("english_menu");
+                AppScreen.Tap("userName");
+                AppScreen.WaitFor<PersonalInformationsPage>();
+                AppScreen.Until(() => !string.IsNullOrEmpty(AppScreen.Find<Entry>("email").Text), "the profile");
+                AppScreen.Type("userName", "Omar");
+                AppScreen.Type("mobile", "0123456789");
+                AppScreen.Type("weight", "70 kg");
+                AppScreen.Tap("button");
+                AppScreen.WaitToast("Updated Successfully ");
+                AppScreen.WaitFor<HomePage>();
+            });
+            Assert.Equal("70 kg", SqliteService.GetOneObject<RegisterModel>().Weight);
+            OpenActivity(tile, page);
+            AppScreen.Type("englsihDuration", "30");
+
+            foreach (string button in new[] { "Calculate", "Add" })
+            {
+                int before = AppScreen.Toasts.Count(t => t.Contains("'70 kg'"));
+                AppScreen.TapText(button);
+                AppScreen.Until(() => AppScreen.Toasts.Count(t => t.Contains("'70 kg'")) == before + 1, "the parse error after " + button);
+                Assert.IsType(page, AppScreen.Page);
+            }
+            Assert.DoesNotContain("Must Create Account", AppScreen.Toasts);
+            Assert.DoesNotContain("Added Successfully", AppScreen.Toasts);
+            Assert.Empty(ServerDay(userId, DateTime.Now));
+        }
+
+        // With the back-end unreachable, Add says the save failed and keeps the page open; once
+        // it is back, Add saves the activity.
+        [Theory]
+        [MemberData(nameof(ActivitiesInBothLanguages))]
+        public void ActivityNotSavedSaysSoAndStays(string tile, Type page, string language)
+        {
+            bool english = language == "en";
+            string add = english ? "Add" : "إضافة", failed = english ? "Error Happened" : "حدث خطأ";
+            string added = english ? "Added Successfully" : "تمت الإضافة بنجاح";
+            string userId = OpenTrackerAsUser(language: language);
+            OpenActivity(tile, page);
+            AppScreen.Type(english ? "englsihDuration" : "duration", "30");
+            string url = Environment.GetEnvironmentVariable("LIFESTYLE_API_URL");
+            try
+            {
+                Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", $"http://127.0.0.1:{AppScreen.FreePort()}/");
+
+                AppScreen.TapText(add);
+
+                AppScreen.WaitToast(failed);
+                Assert.IsType(page, AppScreen.Page);
+                Assert.DoesNotContain(added, AppScreen.Toasts);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", url);
+            }
+            Assert.Empty(ServerDay(userId, DateTime.Now));
+
+            AppScreen.TapText(add);
+
+            AppScreen.WaitToast(added);
+            AppScreen.WaitFor<MainDailyActivitiesPage>();
+            Assert.Single(ServerDay(userId, DateTime.Now));
         }
 
         static void Log(string userId, DateTime at, string calories) =>

@@ -50,8 +50,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                             {
                                 arabicCaloriesStack.IsVisible = true;
                                 // user.Weight is parsed on every press. If the stored text is not
-                                // a number, the exception goes to the outer catch, which sends the
-                                // user to login as if there were no account.
+                                // a number, the exception goes to the outer catch, which shows it.
                                 calories.Text = ((double.Parse(duration.Text)) * (0.17) * (double.Parse(user.Weight))).ToString() + "سعر حرارى";
                             }
                             else
@@ -101,19 +100,11 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                     }
                 }
             }
-            catch (Exception ex) 
+            catch (Exception ex)
             {
-                // Any failure in the handler, including a parse error on the minutes or the
-                // weight, lands here and gets the same treatment as a missing account.
-                App.Current.MainPage = new LoginPage();
-                if (AppLanguage == null || AppLanguage.language.Equals("ar"))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(4));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(4));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(4));
             }
 
         }
@@ -185,7 +176,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                             {
                                 arabicCaloriesStack.IsVisible = true;
                                 // The label is updated before saving, so the user sees the value
-                                // even if the save then fails and the catch redirects to login.
+                                // even if the save then fails.
                                 calories.Text = ((double.Parse(duration.Text)) * (0.17) * (double.Parse(user.Weight))).ToString() + "سعر حرارى";
                                 // The same product is computed for the numeric total and both text
                                 // totals. If you change the formula in one place, change all four
@@ -203,12 +194,18 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                 };
                                 // If the binding context is not an AllViewModel, the conditional
                                 // access yields null, and awaiting null throws. That exception is
-                                // caught below and treated as "no account".
-                                await (BindingContext as AllViewModel)?.SaveOneActivity(model);
-                                UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
-                                // The page pops only after the save has been awaited, so the
-                                // caller's page returns only once the record exists.
-                                await Navigation.PopModalAsync();
+                                // caught below and shown.
+                                if (await (BindingContext as AllViewModel)?.SaveOneActivity(model))
+                                {
+                                    UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+                                    // The page pops only after the save has been awaited, so the
+                                    // caller's page returns only once the record exists.
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(2));
+                                }
                             }
                             else
                             {
@@ -255,9 +252,15 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                     TotalCalories = ((double.Parse(englsihDuration.Text)) * (0.17) * (double.Parse(user.Weight))).ToString() + " Calories",
                                     TotalCaloriesAr = ((double.Parse(englsihDuration.Text)) * (0.17) * (double.Parse(user.Weight))).ToString() + "سعر حرارى ",
                                 };
-                                await (BindingContext as AllViewModel)?.SaveOneActivity(model);
-                                UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
-                                await Navigation.PopModalAsync();
+                                if (await (BindingContext as AllViewModel)?.SaveOneActivity(model))
+                                {
+                                    UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(2));
+                                }
                             }
                             else
                             {
@@ -285,17 +288,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             }
             catch (Exception ex)
             {
-                // Failures during the save or during navigation also end up on the login page with
-                // the account message.
-                App.Current.MainPage = new LoginPage();
-                if (AppLanguage == null || AppLanguage.language.Equals("ar"))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(4));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(4));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(4));
             }
         }
     }

@@ -132,21 +132,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             }
             catch (Exception ex)
             {
-
-                //go to login page
-                Application.Current.MainPage = new Views.User.LoginPage();
-                // AppLanguage is null when no AppSetting row exists (DetectLanguage then defaults
-                // to Arabic), and this line would then throw inside the catch itself.
-                if (AppLanguage.language.Equals("ar"))
-                {
-                    //Toast
-                    Acr.UserDialogs.UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-                }
-                else
-                {
-                    //Toast
-                    Acr.UserDialogs.UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                Acr.UserDialogs.UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
 
@@ -174,7 +162,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                 }
                 else
                 {
-                    // When no setting is stored, the page falls back to Arabic.
+                    // When no setting is stored, the page falls back to Arabic, and reads it as Arabic.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
 
@@ -240,18 +229,19 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                     TotalCaloriesAr = (double.Parse(duration.Text) * 0.134 * double.Parse(userObj.Weight)).ToString()+ "سعر حرارى "
                                 };
 
-                                // The toast and the pop only run after the save finishes. If the
-                                // save throws, execution goes to the catch, which sends the user
-                                // to the login page instead of reporting a save failure.
-                                await ((AllViewModel)BindingContext).SaveOneActivity(result);
-
-
-
-                                //Toast
-                                Acr.UserDialogs.UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
-
-                                //go back
-                                await this.Navigation.PopModalAsync();
+                                // The toast and the pop only run after the save succeeds. A
+                                // failed save is reported and the page stays open.
+                                if (await ((AllViewModel)BindingContext).SaveOneActivity(result))
+                                {
+                                    //Toast
+                                    Acr.UserDialogs.UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+                                    //go back
+                                    await this.Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    Acr.UserDialogs.UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(2));
+                                }
                             }
                             else
                             {
@@ -289,15 +279,17 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                         TotalCaloriesAr = (double.Parse(englsihDuration.Text) * 0.134 * double.Parse(userObj.Weight)).ToString()+ "سعر حرارى "
                                     };
 
-                                    await ((AllViewModel)BindingContext).SaveOneActivity(result);
-
-
-
-                                    //Toast
-                                    Acr.UserDialogs.UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
-
-                                    //go back
-                                    await this.Navigation.PopModalAsync();
+                                    if (await ((AllViewModel)BindingContext).SaveOneActivity(result))
+                                    {
+                                        //Toast
+                                        Acr.UserDialogs.UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+                                        //go back
+                                        await this.Navigation.PopModalAsync();
+                                    }
+                                    else
+                                    {
+                                        Acr.UserDialogs.UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(2));
+                                    }
                                 }
                                 else
                                 {
@@ -333,19 +325,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             }
             catch (Exception ex)
             {
-
-                //go to login page
-                Application.Current.MainPage = new Views.User.LoginPage();
-                if (AppLanguage.language.Equals("ar"))
-                {
-                    //Toast
-                    Acr.UserDialogs.UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-                }
-                else
-                {
-                    //Toast
-                    Acr.UserDialogs.UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                Acr.UserDialogs.UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
     }

@@ -101,21 +101,11 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any exception in this handler ends here, including a weight or minutes value
-                // that does not parse. The user is always sent to login with the account message.
-                App.Current.MainPage = new LoginPage();
-                if (AppLanguage == null || AppLanguage.language.Equals("ar"))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب",
-                      TimeSpan.FromSeconds(1));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account",
-                  TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
 
@@ -206,13 +196,18 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                     TotalCaloriesAr = ((double.Parse(duration.Text) * 0.1) * double.Parse(User.Weight)).ToString() + "سعر حرارى "
                                 };
                                 // The save is awaited before the success toast and the pop, so the
-                                // page closes only after SaveOneActivity completes. If the save
-                                // throws, the catch below sends the user to login.
-                                await (BindingContext as ViewModels.AllViewModel).SaveOneActivity(AddActivity);
-                                UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
-                                // The modal is popped only on a successful save, so a failed or
-                                // invalid entry leaves the page open for correction.
-                                await Navigation.PopModalAsync();
+                                // page closes only after SaveOneActivity succeeds.
+                                if (await (BindingContext as ViewModels.AllViewModel).SaveOneActivity(AddActivity))
+                                {
+                                    UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+                                    // The modal is popped only on a successful save, so a failed or
+                                    // invalid entry leaves the page open for correction.
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(2));
+                                }
                             }
                             else
                                 UserDialogs.Instance.Toast("أدخل أرقام فقط من فضلك", TimeSpan.FromSeconds(3));
@@ -240,9 +235,15 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                     TotalCalories = ((double.Parse(englsihDuration.Text) * 0.1) * double.Parse(User.Weight)).ToString() + " Calories",
                                     TotalCaloriesAr = ((double.Parse(englsihDuration.Text) * 0.1) * double.Parse(User.Weight)).ToString() + "سعر حرارى "
                                 };
-                                await (BindingContext as ViewModels.AllViewModel).SaveOneActivity(AddActivity);
-                                UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
-                                await Navigation.PopModalAsync();
+                                if (await (BindingContext as ViewModels.AllViewModel).SaveOneActivity(AddActivity))
+                                {
+                                    UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(2));
+                                }
                             }
                             else
                                 UserDialogs.Instance.Toast("Enter Only Numbers Please", TimeSpan.FromSeconds(3));
@@ -267,19 +268,11 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                App.Current.MainPage = new LoginPage();
-                if (AppLanguage == null || AppLanguage.language.Equals("ar"))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب",
-                     TimeSpan.FromSeconds(1));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account",
-                 TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
     }

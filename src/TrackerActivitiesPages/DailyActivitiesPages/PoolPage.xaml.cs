@@ -103,20 +103,11 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any exception, including a double.Parse failure on the stored weight or on input
-                // that passed the digit check, lands here and sends the user to login as if no
-                // account existed.
-                App.Current.MainPage = new Views.User.LoginPage();
-                if (AppLanguage == null || "ar".Equals(AppLanguage.language))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
         public void DetectLanguage()
@@ -204,11 +195,17 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                         TotalCalories = ((((double.Parse(duration.Text)) * 0.162) * double.Parse(model.Weight)) + " Calories"),
                                         TotalCaloriesAr = ((((double.Parse(duration.Text)) * 0.162) * double.Parse(model.Weight)) + "سعر حرارى "),
                                     };
-                                    // The toast and the pop run only after the save completes; if
-                                    // the save throws, the catch sends the user to login instead.
-                                    await (BindingContext as AllViewModel).SaveOneActivity(generic);
-                                    UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
-                                    await Navigation.PopModalAsync();
+                                    // The toast and the pop run only after the save succeeds; a
+                                    // failed save is shown and the page stays open.
+                                    if (await (BindingContext as AllViewModel).SaveOneActivity(generic))
+                                    {
+                                        UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+                                        await Navigation.PopModalAsync();
+                                    }
+                                    else
+                                    {
+                                        UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(2));
+                                    }
                                 }
                                 else
                                 {
@@ -249,9 +246,15 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                     TotalCalories = ((((double.Parse(englsihDuration.Text)) * 0.162) * double.Parse(model.Weight)) + " Calories"),
                                     TotalCaloriesAr = ((((double.Parse(englsihDuration.Text)) * 0.162) * double.Parse(model.Weight)) + "سعر حرارى "),
                                 };
-                                await (BindingContext as AllViewModel).SaveOneActivity(generic);
-                                UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
-                                await Navigation.PopModalAsync();
+                                if (await (BindingContext as AllViewModel).SaveOneActivity(generic))
+                                {
+                                    UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(2));
+                                }
                             }
                             else
                             {
@@ -277,17 +280,11 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                App.Current.MainPage = new Views.User.LoginPage();
-                if (AppLanguage == null || "ar".Equals(AppLanguage.language))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
     }

@@ -104,18 +104,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             }
             catch (Exception ex)
             {
-                // Every exception in the handler lands here, including a failed double.Parse of
-                // the duration or of UserObject.Weight, and is answered by sending the user to
-                // login.
-                Application.Current.MainPage = new LoginPage();
-                if (AppLanguage.language.Equals("ar"))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(2));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(2));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(2));
             }
         }
         /// <summary>
@@ -144,7 +135,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                 }
                 else
                 {
-                    // With no stored setting, Arabic is the default.
+                    // With no stored setting, Arabic is the default, and the page reads it as Arabic.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                 }
@@ -213,13 +205,18 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                         TotalCaloriesAr = ((double.Parse(duration.Text) * 0.16) * double.Parse(UserObject.Weight)) + "سعر حرارى "
                                     };
                                     // The save is awaited before the success toast and the pop, so
-                                    // the page closes only after the save finishes. If the save
-                                    // throws, the catch below replaces the main page with the
-                                    // login page.
-                                    await ((AllViewModel)BindingContext).SaveOneActivity(model);
-                                    UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
-                                    // This pop assumes the page was opened with a modal push.
-                                    await Navigation.PopModalAsync();
+                                    // the page closes only after the save succeeds. A failed save
+                                    // is shown and the page stays open.
+                                    if (await ((AllViewModel)BindingContext).SaveOneActivity(model))
+                                    {
+                                        UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+                                        // This pop assumes the page was opened with a modal push.
+                                        await Navigation.PopModalAsync();
+                                    }
+                                    else
+                                    {
+                                        UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(2));
+                                    }
                                 }
                                 else
                                 {
@@ -260,9 +257,15 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                     TotalCalories = ((double.Parse(englsihDuration.Text) * 0.16) * double.Parse(UserObject.Weight)) + " Calories",
                                     TotalCaloriesAr = ((double.Parse(englsihDuration.Text) * 0.16) * double.Parse(UserObject.Weight)) + "سعر حرارى "
                                 };
-                                await ((AllViewModel)BindingContext).SaveOneActivity(model);
-                                UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
-                                await Navigation.PopModalAsync();
+                                if (await ((AllViewModel)BindingContext).SaveOneActivity(model))
+                                {
+                                    UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(2));
+                                }
                             }
                             else
                             {
@@ -302,15 +305,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             }
             catch (Exception ex)
             {
-                Application.Current.MainPage = new LoginPage();
-                if (AppLanguage.language.Equals("ar"))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(2));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(2));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(2));
             }
         }
     }

@@ -57,7 +57,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                 // Calories are minutes × 0.134 × stored weight. For example, 30
                                 // minutes at weight 70 gives about 281.4. Weight is stored as a
                                 // string and parsed here, so a value that doesn't parse throws and
-                                // lands in the catch, which opens sign-in.
+                                // lands in the catch, which shows the error.
                                 calories.Text = ((double.Parse(duration.Text) * 0.134) * double.Parse(userData.Weight)).ToString() + "سعر حرارى";
                             }
                             else
@@ -95,8 +95,6 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                 else
                 {
                     Application.Current.MainPage = new LoginPage();
-                    // If no AppSetting row exists, AppLanguage is null and this throws. The catch
-                    // below then shows the same sign-in path in Arabic.
                     if(AppLanguage.language.Equals("ar"))
                     {
                        
@@ -111,20 +109,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             }
             catch (Exception ex)
             {
-                
-                // Every exception in this method ends here, including a weight parse failure. The
-                // main page is replaced with LoginPage rather than showing an error. A null
-                // AppLanguage is treated as Arabic, matching the default in DetectLanguage.
-                Application.Current.MainPage = new LoginPage();
-                if (AppLanguage == null || AppLanguage.language.Equals("ar"))
-                {
-
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
 
@@ -152,7 +139,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                 }
                 else
                 {
-                    // With no stored setting, Arabic is the default.
+                    // With no stored setting, Arabic is the default, and the page reads it as Arabic.
+                    AppLanguage = new AppSetting { language = "ar" };
                     EnglishStack.IsVisible = false;
                     ArabicStack.IsVisible = true;
                 }
@@ -214,12 +202,17 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                 };
                                 // The cast relies on the constructor setting BindingContext to an
                                 // AllViewModel. The save is awaited before the success toast and
-                                // the pop. If it throws, no toast is shown and the catch sends the
-                                // user to sign-in.
-                                await ((AllViewModel)BindingContext).SaveOneActivity(data);
-                                UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
-                                // Closes the page only after a save has completed.
-                                await Navigation.PopModalAsync();
+                                // the pop. If it fails, the failure is shown and the page stays.
+                                if (await ((AllViewModel)BindingContext).SaveOneActivity(data))
+                                {
+                                    UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+                                    // Closes the page only after a save has succeeded.
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(2));
+                                }
                               
                             }
                             else
@@ -255,9 +248,15 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                     TotalCaloriesAr = ((double.Parse(englsihDuration.Text) * 0.134) * double.Parse(userData.Weight)).ToString() + "سعر حرارى ",
 
                                 };
-                                await ((AllViewModel)BindingContext).SaveOneActivity(data);
-                                UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
-                                await Navigation.PopModalAsync();
+                                if (await ((AllViewModel)BindingContext).SaveOneActivity(data))
+                                {
+                                    UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+                                    await Navigation.PopModalAsync();
+                                }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(2));
+                                }
 
                             }
                             else
@@ -299,20 +298,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             }
             catch (Exception ex)
             {
-              
-
-                Application.Current.MainPage = new LoginPage();
-                // The null check keeps this handler from throwing again when no AppSetting row was
-                // loaded.
-                if (AppLanguage == null || AppLanguage.language.Equals("ar"))
-                {
-                    UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-
-                }
-                else
-                {
-                    UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-                }
+                // A missing user takes the else above; here a signed-in user (e.g. one whose stored
+                // weight is not a number) is shown what failed and stays on this page.
+                UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
             }
         }
     }

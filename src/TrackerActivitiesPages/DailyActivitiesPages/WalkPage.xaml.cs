@@ -51,7 +51,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 								arabicCaloriesStack.IsVisible = true;
 								// double.Parse uses the current culture, and user.Weight is parsed
 								// here too; a weight that does not parse throws and ends in the
-								// catch below, which sends the user to the login page.
+								// catch below, which shows the error.
 								calories.Text = ((double.Parse(duration.Text) * 0.083) * double.Parse(user.Weight)).ToString() + "سعر حرارى";
 							}
 							else
@@ -89,9 +89,6 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 				}
 				else
 				{
-					// AppLanguage is only set by DetectLanguage; when no AppSetting row exists it
-					// stays null, and this branch and the catch then throw on
-					// AppLanguage.language.
 					Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
 
 					if (AppLanguage.language.Equals("ar"))
@@ -106,16 +103,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 			}
 			catch (Exception ex)
 			{
-				Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
-
-				if (AppLanguage.language.Equals("ar"))
-				{
-					UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-				}
-				else
-				{
-					UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-				}
+				// A missing user takes the else above; here a signed-in user (e.g. one whose stored
+				// weight is not a number) is shown what failed and stays on this page.
+				UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
 			}
 		}
 
@@ -143,6 +133,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 				}
 				else
 				{
+					AppLanguage = new AppSetting { language = "ar" };
 					EnglishStack.IsVisible = false;
 					ArabicStack.IsVisible = true;
 				}
@@ -200,12 +191,17 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 									TotalCalories = ((double.Parse(duration.Text) * 0.083) * double.Parse(user.Weight)).ToString() + " Calories",
 									TotalCaloriesAr = ((double.Parse(duration.Text) * 0.083) * double.Parse(user.Weight)).ToString() + "سعر حرارى "
 								};
-								// The page is closed only after the save finishes; if the save
-								// throws, the catch replaces the main page with the login page
-								// instead of reporting a save error.
-								await ((AllViewModel)BindingContext).SaveOneActivity(oneActivity);
-								UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
-								await Navigation.PopModalAsync();
+								// The page is closed only after the save succeeds; a failed save
+								// is reported and the page stays open.
+								if (await ((AllViewModel)BindingContext).SaveOneActivity(oneActivity))
+								{
+									UserDialogs.Instance.Toast("تمت الإضافة بنجاح", TimeSpan.FromSeconds(2));
+									await Navigation.PopModalAsync();
+								}
+								else
+								{
+									UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(2));
+								}
 
 							}
 							else
@@ -217,8 +213,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 						else
 						{
 							// In the Arabic layout the empty-input toast still checks AppLanguage,
-							// which is null when no setting is saved and then throws into the
-							// catch.
+							// which DetectLanguage sets to Arabic when no setting is saved.
 							if (AppLanguage.language.Equals("ar"))
 							{
 								UserDialogs.Instance.Toast("أدخل عدد الدقائق من فضلك", TimeSpan.FromSeconds(1));
@@ -249,9 +244,15 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 									TotalCalories = ((double.Parse(englsihDuration.Text) * 0.083) * double.Parse(user.Weight)).ToString() + " Calories",
 									TotalCaloriesAr = ((double.Parse(englsihDuration.Text) * 0.083) * double.Parse(user.Weight)).ToString() + "سعر حرارى "
 								};
-								await ((AllViewModel)BindingContext).SaveOneActivity(oneActivity);
-								UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
-								await Navigation.PopModalAsync();
+								if (await ((AllViewModel)BindingContext).SaveOneActivity(oneActivity))
+								{
+									UserDialogs.Instance.Toast("Added Successfully", TimeSpan.FromSeconds(2));
+									await Navigation.PopModalAsync();
+								}
+								else
+								{
+									UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(2));
+								}
 							}
 							else
 							{
@@ -281,16 +282,9 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 			}
 			catch (Exception ex)
 			{
-				Application.Current.MainPage = new LifeStyle.Views.User.LoginPage();
-
-				if (AppLanguage.language.Equals("ar"))
-				{
-					UserDialogs.Instance.Toast("يجب إنشاء حساب", TimeSpan.FromSeconds(1));
-				}
-				else
-				{
-					UserDialogs.Instance.Toast("Must Create Account", TimeSpan.FromSeconds(1));
-				}
+				// A missing user takes the else above; here a signed-in user (e.g. one whose stored
+				// weight is not a number) is shown what failed and stays on this page.
+				UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
 			}
 		}
 	}
