@@ -145,11 +145,11 @@ namespace LifeStyle.Tests
         }
 
         // The profile (menu header) takes any text as the weight. A signed-in user who saved
-        // "70 kg" there is told what failed and stays signed in on the activity page; nothing
+        // "70 kg" there is told that it failed and stays signed in on the activity page; nothing
         // is logged.
         [Theory]
         [MemberData(nameof(Activities))]
-        public void ActivityWithAWeightThatIsNotANumberSaysWhyAndStays(string tile, Type page)
+        public void ActivityWithAWeightThatIsNotANumberSaysSoAndStays(string tile, Type page)
         {
             string userId = OpenTrackerAsUser(atHome: () =>
             {
@@ -170,9 +170,9 @@ namespace LifeStyle.Tests
 
             foreach (string button in new[] { "Calculate", "Add" })
             {
-                int before = AppScreen.Toasts.Count(t => t.Contains("'70 kg'"));
+                int before = Count("Error Happened");
                 AppScreen.TapText(button);
-                AppScreen.Until(() => AppScreen.Toasts.Count(t => t.Contains("'70 kg'")) == before + 1, "the parse error after " + button);
+                AppScreen.Until(() => Count("Error Happened") == before + 1, "the error after " + button);
                 Assert.IsType(page, AppScreen.Page);
             }
             Assert.DoesNotContain("Must Create Account", AppScreen.Toasts);

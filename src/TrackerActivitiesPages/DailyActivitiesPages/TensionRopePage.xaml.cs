@@ -102,9 +102,17 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 			}
 			catch (Exception ex)
 			{
-				// A missing user takes the else above; here a signed-in user (e.g. one whose stored
-				// weight is not a number) is shown what failed and stays on this page.
-				UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
+				// A missing user takes the else above; any other failure (e.g. a stored weight that
+				// is not a number) is reported here, and the user stays on this page.
+
+				if (AppLanguage.language.Equals("ar"))
+				{
+					UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(1));
+				}
+				else
+				{
+					UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(1));
+				}
 			}
 		}
 
@@ -281,9 +289,17 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
 			}
 			catch (Exception ex)
 			{
-				// A missing user takes the else above; here a signed-in user (e.g. one whose stored
-				// weight is not a number) is shown what failed and stays on this page.
-				UserDialogs.Instance.Toast(ex.Message, TimeSpan.FromSeconds(1));
+				// A missing user takes the else above; any other failure (e.g. a stored weight that
+				// is not a number) is reported here, and the user stays on this page.
+
+				if (AppLanguage.language.Equals("ar"))
+				{
+					UserDialogs.Instance.Toast("حدث خطأ", TimeSpan.FromSeconds(1));
+				}
+				else
+				{
+					UserDialogs.Instance.Toast("Error Happened", TimeSpan.FromSeconds(1));
+				}
 			}
 		}
 	}
