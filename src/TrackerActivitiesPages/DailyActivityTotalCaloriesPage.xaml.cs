@@ -37,10 +37,10 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                 // The date request reuses the GetDailyWaterDrink shape; its Day, Month, year and
                 // UserId fields carry the day being queried, here always today.
                 GetDailyWaterDrink Date = new GetDailyWaterDrink { Day = DateTime.Now.Day, Month = DateTime.Now.Month, year = DateTime.Now.Year, UserId = App.UserId };
-                // The service can return null; that case is shown the same way as an empty day:
-                // label visible, list hidden.
+                // The service can return null, or no data when the call failed; that case is shown
+                // the same way as an empty day: label visible, list hidden.
                 TotalCaloriesVM List = await (BindingContext as AllViewModel).GetDailyActivitiesList(Date);
-                if (List != null)
+                if (List?.data != null)
                 {
 
                     if (List.data.Count > 0)
@@ -87,7 +87,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages
 
                 GetDailyWaterDrink Date = new GetDailyWaterDrink { Day = date.Day, Month = date.Month, year = date.Year, UserId = App.UserId };
                 TotalCaloriesVM List = await (BindingContext as AllViewModel).GetDailyActivitiesList(Date);
-                if (List != null)
+                if (List?.data != null)
                 {
 
                     if (List.data.Count > 0)

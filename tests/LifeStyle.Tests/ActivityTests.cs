@@ -247,6 +247,21 @@ namespace LifeStyle.Tests
 
             AppScreen.Until(() => AppScreen.Find<Label>("label").IsVisible && !list.IsVisible, "the empty day");
             Assert.Equal("no activities in this day", AppScreen.Find<Label>("label").Text);
+
+            // A day that cannot be loaded (the back-end down) does not keep the day before listed.
+            AppScreen.Type("datePicker", DateTime.Today.ToString("yyyy-MM-dd"));
+            AppScreen.Until(() => list.IsVisible && !AppScreen.Find<Label>("label").IsVisible, "today's activities again");
+            string url = Environment.GetEnvironmentVariable("LIFESTYLE_API_URL");
+            try
+            {
+                Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", $"http://127.0.0.1:{AppScreen.FreePort()}/");
+                AppScreen.Type("datePicker", DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd"));
+                AppScreen.Until(() => AppScreen.Find<Label>("label").IsVisible && !list.IsVisible, "the day not loaded");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LIFESTYLE_API_URL", url);
+            }
         }
 
         // J28: one bar per day of this month, the day's records summed (in the server's order),
