@@ -617,14 +617,14 @@ namespace LifeStyle.ViewModels
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
         /// <summary>
-        /// Reads the single stored AppSetting. On any error AppLanguage keeps its previous value,
-        /// which is null the first time.
+        /// Reads the single stored AppSetting; with none stored the language reads as Arabic, as on
+        /// the pages. On any error AppLanguage keeps its previous value, which is null the first time.
         /// </summary>
         public void DetectLanguage()
         {
             try
             {
-                AppLanguage = SqliteService.GetOneObject<AppSetting>();
+                AppLanguage = SqliteService.GetOneObject<AppSetting>() ?? new AppSetting { language = "ar" };
             }
             catch (Exception)
             {
