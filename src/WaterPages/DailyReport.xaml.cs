@@ -70,6 +70,9 @@ namespace LifeStyle.Views.WaterPages
                         var NewList = new List<WaterListDurations>();
                         if (allList != null)
                         {
+                            // Today's schedule counts as stored when a row is dated today at or
+                            // after the wake-up time (last night's times past midnight fall earlier).
+                            bool todayStored = allList.Any(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= WaterSetting.WakeUpTime.TimeOfDay);
                             foreach (var item in allList)
                             {
                                 // Only the last stored item decides whether a new schedule is
@@ -146,7 +149,7 @@ namespace LifeStyle.Views.WaterPages
                                         // else-if below is never reached.
                                         if (item.SleepingTime.Day != DateTime.Now.Day)
                                         {
-                                            if (item.SleepingTime.Day > DateTime.Now.Day || !allList.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= WaterSetting.WakeUpTime.TimeOfDay).Any())
+                                            if (item.SleepingTime.Day > DateTime.Now.Day || !todayStored)
                                             {
                                                 NewList = new List<WaterListDurations>();
                                                 WaterListDurations FirstTime = new WaterListDurations();
@@ -208,7 +211,7 @@ namespace LifeStyle.Views.WaterPages
                             }
                             // Today's schedule is added only when it is not stored yet, whatever
                             // earlier days, months or years are kept beside it.
-                            if (NewList != null && !allList.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= WaterSetting.WakeUpTime.TimeOfDay).Any())
+                            if (NewList != null && !todayStored)
                             {
                                 foreach (var item in NewList)
                                 {

@@ -124,6 +124,9 @@ namespace LifeStyle.Views.WaterPages
                     var OldDurations = SqliteService.GetList<WaterListDurations>();
                     if (OldDurations != null)
                     {
+                        // Today's times count as stored when a row is dated today at or after the
+                        // wake-up time (last night's times past midnight fall earlier).
+                        bool todayStored = OldDurations.Any(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= OldSettings.WakeUpTime.TimeOfDay);
                         foreach (var item in OldDurations)
                         {
                             // Any stored entry that is not from today causes today's list to be
@@ -236,7 +239,7 @@ namespace LifeStyle.Views.WaterPages
                                     // (from today's wake-up time on; last night's times past
                                     // midnight fall on today) are not stored yet. This stops
                                     // repeated visits on the same day from appending them again.
-                                    if (!OldDurations.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= OldSettings.WakeUpTime.TimeOfDay).Any())
+                                    if (!todayStored)
                                     {
                                         todayListDurations = new List<WaterListDurations>();
                                         //first time
@@ -283,7 +286,7 @@ namespace LifeStyle.Views.WaterPages
                         // This stays null when every stored entry is already from today; when
                         // today's times are already stored beside older ones it is not added. Then
                         // only the old entries are written back.
-                        if (todayListDurations != null && !OldDurations.Where(x => x.SleepingTime.Date == DateTime.Today && x.SleepingTime.TimeOfDay >= OldSettings.WakeUpTime.TimeOfDay).Any())
+                        if (todayListDurations != null && !todayStored)
                         {
                             foreach (var item in todayListDurations)
                             {
