@@ -164,7 +164,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<bool, WieghtModel>(wieghtModel, "Consultant", "WeightStatstic");
             }
             catch (Exception)
@@ -180,7 +179,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<List<WieghtModel>>("Consultant", $"WeightStatsticList?userId={UserId}&month={month}&year={year}");
             }
             catch (Exception)
@@ -196,7 +194,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<ResponseRegisterUser, RegisterModel>(registerModel, "Account", "Register");
             }
             catch (Exception)
@@ -208,7 +205,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<ResponseRegisterUser, LoginModel>(loginModel, "Account", "Login");
             }
             catch (Exception)
@@ -220,7 +216,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<ResponseRegisterUser, ForgetPasswordModel>(forgetPassword, "Account", "ForgetPassword");
             }
             catch (Exception)
@@ -232,7 +227,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<ResponseRegisterUser, VerifivcationModel>(verifivcationModel, "Account", "SetPassword");
             }
             catch (Exception)
@@ -244,7 +238,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<ResponseRegisterUser, RegisterModel>(registerModel, "Account", "EditProfile");
             }
             catch (Exception)
@@ -256,7 +249,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<WaterSettingModelVM, WaterSettingModel>(waterSettingModel, "Settings", "AddSetting");
             }
             catch (Exception)
@@ -272,7 +264,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetDataWithoutLoading<WaterSettingModel>("Settings", $"GetSetting?userId={userId}");
             }
             catch (Exception)
@@ -284,7 +275,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<WaterSettingModelVM, WaterListDurations>(waterListDurations, "Settings", "AddRecord");
             }
             catch (Exception)
@@ -296,7 +286,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<GetDailyWaterDrinkVM, GetDailyWaterDrink>(getDailyWaterDrink, "Settings", "GetDailyWaterRecord");
             }
             catch (Exception)
@@ -308,7 +297,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<WaterListDurationsVM, GetUserListRecord>(getUserListRecord, "Settings", "GetUserListRecord");
             }
             catch (Exception)
@@ -320,7 +308,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<WaterListDurationsVM, TotalCaloriesVM>(totalCaloriesVM, "Settings", "AddActivityCalleroy");
             }
             catch (Exception)
@@ -332,7 +319,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<TotalCaloriesVM, GetDailyWaterDrink>(getDailyWaterDrink, "Settings", "GetActivityCalleroyList");
             }
             catch (Exception)
@@ -348,7 +334,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithOutLoading<bool, GenericModel>(genericModel, "Settings", "AddCurrentActivityCalleroy");
             }
             catch (Exception)
@@ -360,7 +345,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<TotalCaloriesVM, GetUserListRecord>(getUserListRecord, "Settings", "GetActivityCalleroyListByMonth");
             }
             catch (Exception)
@@ -372,7 +356,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<GenericSetting>("Settings", "About");
             }
             catch (Exception)
@@ -384,7 +367,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<GenericSetting>("Settings", "Terms");
             }
             catch (Exception)
@@ -396,7 +378,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<GenericSetting>("Settings", "privcy");
             }
             catch (Exception)
@@ -408,7 +389,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<RegisterModel>("Consultant", $"GetUserData?userId={UserId}");
             }
             catch (Exception)
@@ -420,7 +400,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<List<DoctorModel>>("Consultant", $"GetConsultants");
             }
             catch (Exception)
@@ -437,7 +416,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetDataWithoutLoading<List<DoctorModel>>("Consultant", $"GetConsultants");
             }
             catch (Exception)
@@ -449,8 +427,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService()
-;
                 return await ApiService.GetOneWithoutData<DoctorModel>("Consultant", $"GetConsultant?id={consultantId}");
             }
             catch (Exception)
@@ -462,7 +438,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<List<FoodModel>>("Consultant", $"GetProgramByUserId?userId={userId}");
             }
             catch (Exception)
@@ -478,7 +453,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<bool, SubscribeModel>(subscribeModel, "Consultant", $"UserSubscripe");
             }
             catch (Exception)
@@ -494,7 +468,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<List<DoctorQuestionsModel>>("Consultant", $"GetConsultantQuestions?userId={UserId}&consultId={consaltantId}");
             }
             catch (Exception)
@@ -506,7 +479,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<bool, SendDoctorQuestionsModel>(sendDoctorQuestionsModel, "Consultant", $"AnswerConsultantQuestions");
             }
             catch (Exception)
@@ -521,7 +493,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<DoctorModel>($"Consultant", $"GetConsultApi?Id={consaltantId}");
             }
             catch (Exception)
@@ -533,7 +504,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<bool, SupportModel>(supportModel, "Settings", "CustomerSupport");
             }
             catch (Exception)
@@ -545,7 +515,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutData<List<SubscriptionModel>>($"Consultant", $"GetUserSubscripes?UserId={userId}");
             }
             catch (Exception)
@@ -557,7 +526,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<bool, FoodModel>(foodModel, "Consultant", "Programmealhistory");
             }
             catch (Exception)
@@ -569,7 +537,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithPost<ResponseModel,DeviceInfo>(deviceInfo, "account", "AppImages");
             }
             catch (Exception)
@@ -585,7 +552,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutDataWithoutLoading<bool>("Account", $"logout?userId={userId}");
             }
             catch (Exception)
@@ -600,7 +566,6 @@ namespace LifeStyle.ViewModels
         {
             try
             {
-                ApiService apiService = new ApiService();
                 return await ApiService.GetOneWithoutDataWithoutLoading<bool>("Account", $"ChangeLangApp?userId={userId}&langApp={langApp}");
             }
             catch (Exception)
