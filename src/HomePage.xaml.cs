@@ -33,7 +33,7 @@ namespace LifeStyle.Views
                 // The named elements used by DetectLanguage exist only after InitializeComponent,
                 // so that call must come first.
                 InitializeComponent();
-                SlideMenu = new SlideMenu() as SlideMenuView;
+                SlideMenu = new SlideMenu();
                 BindingContext = new AllViewModel();
                                 
                 DetectLanguage();
