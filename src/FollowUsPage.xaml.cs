@@ -161,9 +161,8 @@ namespace LifeStyle.Views
 
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var Message = ex.Message;
             }
         }
         /// <summary>

@@ -38,9 +38,8 @@ namespace LifeStyle.Views
                                 
                 DetectLanguage();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string x = e.Message;
             }
         }
 
@@ -268,14 +267,12 @@ namespace LifeStyle.Views
                         //end check version
                     }
                 }
-                catch (Exception ee)
+                catch (Exception)
                 {
-                    string e = ee.Message;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string x = e.Message;
             }
         }
 
@@ -435,9 +432,8 @@ namespace LifeStyle.Views
                 PopupNavigation.Instance.PushAsync(new CloseApp());
                 return true;
             }
-            catch (Exception r)
+            catch (Exception)
             {
-                string x = r.Message;
                 return true;
             }
         }

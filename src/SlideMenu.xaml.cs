@@ -130,11 +130,10 @@ namespace LifeStyle.Views
                     myProfileImage.Source = "profile_image";
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any failure during setup is swallowed, so the menu can appear partly configured,
                 // for instance with no items bound.
-                var message = ex.Message;
             }
         }
 
@@ -326,9 +325,8 @@ namespace LifeStyle.Views
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var message = ex.Message;
             }
         }
 
