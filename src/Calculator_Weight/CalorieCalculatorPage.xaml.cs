@@ -23,7 +23,7 @@ namespace LifeStyle.Views.Calculator_Weight
         /// Gender code: 0 means nothing has been picked yet (the int default), 1 is male and 2 is
         /// female. The same 1/2 codes are stored in CaloryCalculatorModel.gender.
         /// </summary>
-        public int isMale { get; set; }
+        public int Gender { get; set; }
         /// <summary>
         /// Filled by DetectLanguage. When no AppSetting row exists it holds "ar", and the page
         /// shows in Arabic.
@@ -63,16 +63,16 @@ namespace LifeStyle.Views.Calculator_Weight
                     englishWeightEntry.Text = x.weight;
                     englishLengthEntry.Text = x.height;
                     // Only 1 restores male. Any other stored value, including 0, restores female
-                    // and sets isMale to 2.
+                    // and sets Gender to 2.
                     if (x.gender == 1)
                     {
-                        isMale = 1;
+                        Gender = 1;
                         englishMaleImage.Source = "male_selected_en";
                         englishFemaleImage.Source = "female_en";
                     }
                     else
                     {
-                        isMale = 2;
+                        Gender = 2;
                         englishFemaleImage.Source = "female_selected_en";
                         englishMaleImage.Source = "male_en";
                     }
@@ -93,7 +93,7 @@ namespace LifeStyle.Views.Calculator_Weight
         }
 
         /// <summary>
-        /// The image swap and isMale must change together. ContinueClicked reads only isMale to
+        /// The image swap and Gender must change together. ContinueClicked reads only Gender to
         /// pick the formula, while the images are the only visible sign of the choice.
         /// </summary>
         void FemaleClicked(object sender, EventArgs e)
@@ -102,7 +102,7 @@ namespace LifeStyle.Views.Calculator_Weight
             {
                 englishMaleImage.Source = "male_en";
                 englishFemaleImage.Source = "female_selected_en";
-                isMale = 2;
+                Gender = 2;
             }
             catch (Exception)
             { }
@@ -114,7 +114,7 @@ namespace LifeStyle.Views.Calculator_Weight
             {
                 englishFemaleImage.Source = "female_en";
                 englishMaleImage.Source = "male_selected_en";
-                isMale = 1;
+                Gender = 1;
             }
             catch (Exception)
             { }
@@ -140,7 +140,7 @@ namespace LifeStyle.Views.Calculator_Weight
                             // Hiding FirstStack and showing EnglishSecondStack is the only way to
                             // reach the Compute button. So CaloriesDaily is always set before
                             // CalculateClicked can run.
-                            if (isMale == 1)
+                            if (Gender == 1)
                             {
                                 FirstStack.IsVisible = false;
                                 EnglishSecondStack.IsVisible = true;
@@ -169,7 +169,7 @@ namespace LifeStyle.Views.Calculator_Weight
                                 // restores male only for 1.
                                 SqliteService.Insert(ref x);
                             }
-                            else if (isMale == 2)
+                            else if (Gender == 2)
                             {
                                 FirstStack.IsVisible = false;
                                 EnglishSecondStack.IsVisible = true;

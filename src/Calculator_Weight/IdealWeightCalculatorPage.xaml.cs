@@ -27,7 +27,7 @@ namespace LifeStyle.Views.Calculator_Weight
         /// Gender code. 0 means nothing is chosen yet, 1 is male and 2 is female. Calculation only
         /// runs for 1 or 2; any other value shows the gender toast.
         /// </summary>
-        public int isMale { get; set; }
+        public int Gender { get; set; }
         /// <summary>
         /// Saved setting read by DetectLanguage. The language codes compared against it are "ar"
         /// and "en".
@@ -68,7 +68,7 @@ namespace LifeStyle.Views.Calculator_Weight
             {
                 englishMaleImage.Source = "male_en";
                 englishFemaleImage.Source = "female_selected_en";
-                isMale = 2;
+                Gender = 2;
             }
             catch (Exception ex)
             {
@@ -83,7 +83,7 @@ namespace LifeStyle.Views.Calculator_Weight
             {
                 englishFemaleImage.Source = "female_en";
                 englishMaleImage.Source = "male_selected_en"; 
-                isMale = 1;
+                Gender = 1;
             }
             catch (Exception ex)
             {
@@ -110,7 +110,7 @@ namespace LifeStyle.Views.Calculator_Weight
                             // The male and female branches differ only in the ideal-weight
                             // formula. The BMI bands and labels are the same in both, so a band
                             // change must be made in both places.
-                            if (isMale == 1)
+                            if (Gender == 1)
                             {
 
 
@@ -230,7 +230,7 @@ namespace LifeStyle.Views.Calculator_Weight
                                 // The popup receives the values computed just above. The fields
                                 // are set before the push, so the popup never sees stale numbers.
                                 PopupNavigation.Instance.PushAsync(new IdealWeightResultPopUp(NaturalWeight,BodyMass,BodyMassStatus));
-                            }else if(isMale == 2)
+                            }else if(Gender == 2)
                             {
 
                                 // Female formula: (height in cm - 70) * 60%. For example, 165 cm
@@ -543,13 +543,13 @@ namespace LifeStyle.Views.Calculator_Weight
                     // female, so a prefilled page always has a gender chosen.
                     if (calculatorInputs.gender==1)
                     {
-                        isMale = 1;
+                        Gender = 1;
                         englishMaleImage.Source = "male_selected_en";
                         englishFemaleImage.Source = "female_en";
                     }
                     else
                     {
-                        isMale = 2;
+                        Gender = 2;
                         englishFemaleImage.Source = "female_selected_en";
                         englishMaleImage.Source = "male_en";
                     }
