@@ -58,12 +58,10 @@ namespace LifeStyle.Views
 
             }
         }
-        void OpenSlideMenu(object sender, EventArgs e)
+        void GoBack(object sender, EventArgs e)
         {
             try
             {
-                // The back arrow closes this page as a modal even though the handler name mentions
-                // the slide menu.
                 Navigation.PopModalAsync();
             }
             catch (Exception ex)

@@ -166,7 +166,7 @@ namespace LifeStyle.Views
                 // handlers; rethrown, it would crash the app.
             }
         }
-        void OpenSlideMenu(object sender, EventArgs e)
+        void GoBack(object sender, EventArgs e)
         {
             try
             {

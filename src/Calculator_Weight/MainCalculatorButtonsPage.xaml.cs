@@ -44,12 +44,11 @@ namespace LifeStyle.Views.Calculator_Weight
             catch (Exception)
             { }
         }
-        void OpenSlideMenu(System.Object sender, System.EventArgs e)
+        void GoBack(System.Object sender, System.EventArgs e)
         {
             try
             {
-                // Despite the handler name, both header back images close this page by popping the
-                // modal stack.
+                // Both header back images close this page by popping the modal stack.
                 Navigation.PopModalAsync();
             }
             catch (Exception)
