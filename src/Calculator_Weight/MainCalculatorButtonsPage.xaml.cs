@@ -23,7 +23,7 @@ namespace LifeStyle.Views.Calculator_Weight
             { }
         }
 
-        void CalorieCalculatorPage(System.Object sender, System.EventArgs e)
+        void OpenCalorieCalculatorPage(System.Object sender, System.EventArgs e)
         {
             try
             {
@@ -34,7 +34,7 @@ namespace LifeStyle.Views.Calculator_Weight
             catch (Exception)
             { }
         }
-        void IdealWeightCalculatorPage(System.Object sender, System.EventArgs e)
+        void OpenIdealWeightCalculatorPage(System.Object sender, System.EventArgs e)
         {
             try
             {
