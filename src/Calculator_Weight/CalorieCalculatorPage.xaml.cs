@@ -56,15 +56,15 @@ namespace LifeStyle.Views.Calculator_Weight
                 base.OnAppearing();
                 // ContinueClicked drops and re-inserts this table on each save, so at most one row
                 // is expected here.
-                var x = SqliteService.GetOneObject<CaloryCalculatorModel>();
-                if (x != null)
+                var calculatorInputs = SqliteService.GetOneObject<CaloryCalculatorModel>();
+                if (calculatorInputs != null)
                 {
-                    englishAgeEntry.Text = x.age;
-                    englishWeightEntry.Text = x.weight;
-                    englishLengthEntry.Text = x.height;
+                    englishAgeEntry.Text = calculatorInputs.age;
+                    englishWeightEntry.Text = calculatorInputs.weight;
+                    englishLengthEntry.Text = calculatorInputs.height;
                     // Only 1 restores male. Any other stored value, including 0, restores female
                     // and sets Gender to 2.
-                    if (x.gender == 1)
+                    if (calculatorInputs.gender == 1)
                     {
                         Gender = 1;
                         englishMaleImage.Source = "male_selected_en";
@@ -158,7 +158,7 @@ namespace LifeStyle.Views.Calculator_Weight
                                 catch (Exception)
                                 {
                                 }
-                                CaloryCalculatorModel x = new CaloryCalculatorModel()
+                                CaloryCalculatorModel calculatorInputs = new CaloryCalculatorModel()
                                 {
                                     age = englishAgeEntry.Text,
                                     height = englishLengthEntry.Text,
@@ -167,7 +167,7 @@ namespace LifeStyle.Views.Calculator_Weight
                                 };
                                 // gender = 1 here must match the check in OnAppearing, which
                                 // restores male only for 1.
-                                SqliteService.Insert(ref x);
+                                SqliteService.Insert(ref calculatorInputs);
                             }
                             else if (Gender == 2)
                             {
@@ -184,14 +184,14 @@ namespace LifeStyle.Views.Calculator_Weight
                                 }
                                 catch (Exception)
                                 { }
-                                CaloryCalculatorModel x = new CaloryCalculatorModel()
+                                CaloryCalculatorModel calculatorInputs = new CaloryCalculatorModel()
                                 {
                                     age = englishAgeEntry.Text,
                                     height = englishLengthEntry.Text,
                                     weight = englishWeightEntry.Text,
                                     gender = 2
                                 };
-                                SqliteService.Insert(ref x);
+                                SqliteService.Insert(ref calculatorInputs);
                             }
                             else
                             {
