@@ -24,7 +24,7 @@ namespace LifeStyle.Tests
             AppScreen.Type("englishLengthEntry", height);
         }
 
-        // J23: (cm − 80) × 0.7 for men, (cm − 70) × 0.6 for women; BMI = kg / m².
+        // (cm − 80) × 0.7 for men, (cm − 70) × 0.6 for women; BMI = kg / m².
         [Theory]
         [InlineData("englishMaleImage", "70", "175", "66.5", "22.857142857142858", "Normal Weight")]
         [InlineData("englishFemaleImage", "90", "165", "57", "33.057851239669425", "Light Obesity")]
@@ -44,7 +44,7 @@ namespace LifeStyle.Tests
             Assert.Equal(band, AppScreen.Find<Label>("bodyStatusEnglish").Text);
         }
 
-        // J23: an empty field, or one that is not a number, gets its toast and no result.
+        // An empty field, or one that is not a number, gets its toast and no result.
         [Theory]
         [InlineData("", "Fill All Fields Please")]
         [InlineData("seventy", "Enter Only Numbers")]
@@ -61,7 +61,7 @@ namespace LifeStyle.Tests
             Assert.Null(AppScreen.Popup);
         }
 
-        // J24: Mifflin-St Jeor (70 kg, 175 cm, 30 years: 1648.75 male, 1482.75 female) × activity ± goal.
+        // Mifflin-St Jeor (70 kg, 175 cm, 30 years: 1648.75 male, 1482.75 female) × activity ± goal.
         [Theory]
         [InlineData("englishMaleImage", "few", "reduceWeightEnglish", "1679.85")]
         [InlineData("englishFemaleImage", "hard", "increaseWeightEnglish", "2374.5")]
@@ -81,7 +81,7 @@ namespace LifeStyle.Tests
             Assert.Equal(calories + " Calory", AppScreen.Find<Label>("englishCaloriesDialy").Text);
         }
 
-        // J24: an empty field (like text that is not a number) gets the toast on the first step.
+        // An empty field (like text that is not a number) gets the toast on the first step.
         [Fact]
         public void DailyCalorieNeedStaysOnTheFirstStepWithAnEmptyField()
         {

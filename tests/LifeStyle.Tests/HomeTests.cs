@@ -70,7 +70,7 @@ namespace LifeStyle.Tests
             return ((HtmlWebViewSource)layout.Children.OfType<WebView>().Single().Source).Html;
         }
 
-        // J12: the greeting, the four tiles fetched from AppImages for the language and cached in its table.
+        // The greeting, the four tiles fetched from AppImages for the language and cached in its table.
         [Theory]
         [InlineData("en", "Welcome Sara", "_en.png")]
         [InlineData("ar", "أهلا بك Sara", "_ar.png")]
@@ -92,7 +92,7 @@ namespace LifeStyle.Tests
             Assert.Equal(ApiService.ImageUrl + "Images/prog" + suffix, cached.prog);
         }
 
-        // J12: cached images are shown as stored; each tile opens its page.
+        // Cached images are shown as stored; each tile opens its page.
         [Fact]
         public void EachTileOpensItsPage()
         {
@@ -118,7 +118,7 @@ namespace LifeStyle.Tests
             }
         }
 
-        // J12 + J21: Back opens the exit popup once; No closes it.
+        // Back opens the exit popup once; No closes it.
         [Fact]
         public void BackAsksToExitAndNoStays()
         {
@@ -136,7 +136,7 @@ namespace LifeStyle.Tests
             Assert.IsType<HomePage>(AppScreen.Page);
         }
 
-        // J22: a newer store version asks to update; Update opens the store, No just closes.
+        // A newer store version asks to update; Update opens the store, No just closes.
         [Fact]
         public void NewerStoreVersionOffersTheUpdate()
         {
@@ -156,7 +156,7 @@ namespace LifeStyle.Tests
             Assert.Equal(stores, AppScreen.Toasts.Count(l => l.StartsWith("[store]")));
         }
 
-        // J13: the header and the nine items, in each language.
+        // The header and the nine items, in each language.
         [Theory]
         [InlineData("en", "App Version : ", "Home", "About Us", "Contact Us", "Share", "Rate", "Privacy", "Follow Us", "Language", "LogOut")]
         [InlineData("ar", "رقم الإصدار : ", "الصفحة الرئيسية", "عن لايف ستايل", "تواصل معنا", "مشاركة", "تقييم", "الخصوصية", "تابعنا", "اللغة", "خروج")]
@@ -173,7 +173,7 @@ namespace LifeStyle.Tests
             Assert.Equal(180, menu.WidthRequest);
         }
 
-        // J13: each item leads where MenuList_ItemTapped says, in English and in Arabic.
+        // Each item leads where MenuList_ItemTapped says, in English and in Arabic.
         [Theory]
         [InlineData("Home", "الصفحة الرئيسية", typeof(HomePage))]
         [InlineData("About Us", "عن لايف ستايل", typeof(AboutLifeStylePage))]
@@ -196,7 +196,7 @@ namespace LifeStyle.Tests
             }
         }
 
-        // J15, J16: online the share sheet or the browser gets the store address; offline the toast.
+        // Online the share sheet or the browser gets the store address; offline the toast.
         [Theory]
         [InlineData("Share", "[share]  | Lifestyle App | " + StoreUrl)]
         [InlineData("Rate", "[browser] " + StoreUrl)]
@@ -216,7 +216,7 @@ namespace LifeStyle.Tests
             Assert.False(((HomePage)AppScreen.Page).SlideMenu.IsVisible);
         }
 
-        // J17, J18: the server's text.
+        // The information pages show the server's text.
         [Theory]
         [InlineData("About Us", "عن لايف ستايل", "AboutStack", "<h3>About LifeStyle</h3>")]
         [InlineData("Privacy", "الخصوصية", "ContentStack", "<h3>Privacy</h3>")]
@@ -229,7 +229,7 @@ namespace LifeStyle.Tests
             Assert.StartsWith(start, WebText(stack));
         }
 
-        // J17, J18, J19 with a server that holds no texts and no contacts.
+        // The information pages with a server that holds no texts and no contacts.
         [Fact]
         public void InfoPagesWithNothingOnTheServer()
         {
@@ -251,7 +251,7 @@ namespace LifeStyle.Tests
             });
         }
 
-        // J19: each contact row the server holds; a tap opens its address.
+        // Each contact row the server holds; a tap opens its address.
         [Fact]
         public void FollowUsShowsAndOpensEachContact()
         {
@@ -275,7 +275,7 @@ namespace LifeStyle.Tests
             }
         }
 
-        // J19: while the contacts are still loading (a server that never answers), a tap on a row
+        // While the contacts are still loading (a server that never answers), a tap on a row
         // opens nothing and the page stays.
         [Fact]
         public void FollowUsRowsOpenNothingBeforeTheContactsLoad()
@@ -303,7 +303,7 @@ namespace LifeStyle.Tests
             }
         }
 
-        // J20: the message reaches the server and Home comes back; an empty subject is refused.
+        // The message reaches the server and Home comes back; an empty subject is refused.
         [Fact]
         public void ContactUsSendsTheMessage()
         {
