@@ -34,11 +34,11 @@ namespace LifeStyle.Views
                 base.OnAppearing();
                 // OnAppearing runs on every return to this page, so AboutStack (which holds only
                 // this WebView) is cleared before the new one is added.
-                var lst = await ((AllViewModel)BindingContext).GetAboutUs();
+                var about = await ((AllViewModel)BindingContext).GetAboutUs();
                 AboutStack.Children.Clear();
-                if (lst != null)
+                if (about != null)
                 {
-                    if(!string.IsNullOrEmpty(lst.DataAbout))
+                    if(!string.IsNullOrEmpty(about.DataAbout))
                     {
                         var AboutWebView = new WebView
                         {
@@ -47,7 +47,7 @@ namespace LifeStyle.Views
                             VerticalOptions = LayoutOptions.FillAndExpand,
                             Source = new HtmlWebViewSource
                             {
-                                Html = lst.DataAbout
+                                Html = about.DataAbout
                             }
                         };
                         // AboutStack has a HeightRequest of 350 in the XAML, and this view fills
