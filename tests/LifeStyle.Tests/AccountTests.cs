@@ -16,7 +16,7 @@ using Xunit;
 namespace LifeStyle.Tests
 {
     /// <summary>
-    /// The account jobs (J02-J11, J14) and the subscription command, from the app's start, against
+    /// The account jobs and the subscription command, from the app's start, against
     /// the back-end stand-in.
     /// </summary>
     public class AccountTests
@@ -119,7 +119,7 @@ namespace LifeStyle.Tests
             AppScreen.WaitFor<TPage>();
         }
 
-        // J04 + J06. The user changes answers on the way (a ticked "none" gives way to a ticked
+        // The user changes answers on the way (a ticked "none" gives way to a ticked
         // item and the other way round), then goes back to the motion step and answers the
         // later steps again: the server gets each step's last answers, once.
         [Fact]
@@ -187,7 +187,6 @@ namespace LifeStyle.Tests
             Assert.Null(App.UserId);
         }
 
-        // J05
         [Fact]
         public void TheTermsOpenFromTheRegisterPage()
         {
@@ -204,7 +203,6 @@ namespace LifeStyle.Tests
             AppScreen.WaitFor<RegisterPage>();
         }
 
-        // J02
         [Fact]
         public void LoggingInOpensHomeWithTheUser()
         {
@@ -235,7 +233,7 @@ namespace LifeStyle.Tests
             Assert.Null(SqliteService.GetOneObject<RegisterModel>());
         }
 
-        // J03, and the profile header then asks to log in (J10 with no user).
+        // The profile header then asks to log in, with no user.
         [Fact]
         public void BrowsingAsAGuestOpensHomeWithNoUser()
         {
@@ -257,7 +255,6 @@ namespace LifeStyle.Tests
             AppScreen.WaitToast("Must Login");
         }
 
-        // J07 + J08
         [Fact]
         public void AForgottenPasswordIsResetWithTheServersCode()
         {
@@ -274,7 +271,7 @@ namespace LifeStyle.Tests
             Assert.False(LogsIn(user.Email, Password));
         }
 
-        // J07 up to the code page; the code is the one the server printed.
+        // Up to the code page; the code is the one the server printed.
         static string RequestCode(string email)
         {
             AppScreen.TapText("Forgot Password ?");
@@ -328,7 +325,7 @@ namespace LifeStyle.Tests
             Assert.True(LogsIn(user.Email, Password));
         }
 
-        // J09: nothing opens the page, so the test does.
+        // Nothing opens the page, so the test does.
         static void OpenChangePassword(string password, string again)
         {
             AppScreen.Page.Navigation.PushModalAsync(new ChangePaswordPage());
@@ -366,7 +363,6 @@ namespace LifeStyle.Tests
             Assert.True(LogsIn(user.Email, Password));
         }
 
-        // J10
         static void OpenProfile(RegisterModel user)
         {
             AppScreen.TapText("english_menu");
@@ -418,7 +414,6 @@ namespace LifeStyle.Tests
             Assert.Equal("0123456789", OnServer(user.Id).PhoneNumber);
         }
 
-        // J11
         [Fact]
         public void LoggingOutFromTheMenuForgetsTheUser()
         {
@@ -430,7 +425,7 @@ namespace LifeStyle.Tests
             Assert.Null(SqliteService.GetOneObject<RegisterModel>());
         }
 
-        // J14: a user goes back to Home, a guest to the login page, both now in Arabic.
+        // A user goes back to Home, a guest to the login page, both now in Arabic.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
