@@ -217,9 +217,8 @@ namespace LifeStyle.Views.User.Register
             {
                 genderValue = "Female";
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var a = ex.Message;
             }
         }
 

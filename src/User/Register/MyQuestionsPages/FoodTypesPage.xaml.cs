@@ -38,9 +38,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
               App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Fries");
               if (fries.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Fries", QuestionAr= "ما هى الانواع التى تفرط فيها ؟",AnswerAr= "مقليات"  });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
         }
         private void desertChecked(object sender, EventArgs e)
@@ -50,9 +49,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Desert");
                 if (desert.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Desert" , QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "حلويات" });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
         }
         private void bakriesChecked(object sender, EventArgs e)
@@ -62,9 +60,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Bakeries");
                 if (bakeries.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Bakeries", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "مخبوزات" });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
         }
         private void cheseChecked(object sender, EventArgs e)
@@ -74,9 +71,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Cheese");
                 if (cheese.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Cheese", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "جبن" });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
         }
         private void animalpProtinChecked(object sender, EventArgs e)
@@ -86,9 +82,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Animal Protin");
                 if (animalProtin.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Animal Protin", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "بروتين حيوانى" });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
         }
 
@@ -99,9 +94,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                 App.registerUserModel.QuestionSystems.RemoveAll(answer => answer.QuestionEn == "What types are you overstating ?" && answer.AnswerEn == "Soft drinks");
                 if (Softdrinks.IsChecked) App.registerUserModel.QuestionSystems.Add(new UserAnswer { QuestionEn = "What types are you overstating ?", AnswerEn = "Soft drinks", QuestionAr = "ما هى الانواع التى تفرط فيها ؟", AnswerAr = "مشروبات غازية" });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
         }
         private void GoBack(object sender, EventArgs e)

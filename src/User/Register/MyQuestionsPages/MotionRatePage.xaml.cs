@@ -47,9 +47,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                     AnswerAr = "قليل"
                 });
             }
-            catch (Exception exception)
+            catch (Exception)
             {
-                string s = exception.Message;
             }
         }
         /// <summary>
@@ -69,9 +68,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                     AnswerAr = "قليل جدا"
                 });
             }
-            catch (Exception exception)
+            catch (Exception)
             {
-                string s = exception.Message;
             }
         }
         private void midRadioButtonChecked(object sender, EventArgs e)
@@ -87,9 +85,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                     AnswerAr = "متوسط"
                 });
             }
-            catch (Exception exception)
+            catch (Exception)
             {
-                string s = exception.Message;
             }
         }
         private void hardRaioButtonChecked(object sender, EventArgs e)
@@ -105,9 +102,8 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                     AnswerAr = "صعب"
                 });
             }
-            catch (Exception exception)
+            catch (Exception)
             {
-                string s = exception.Message;
             }
         }
 
