@@ -352,8 +352,8 @@ namespace LifeStyle.Views.User
                                             {
 
                                             }
-                                            var tx = CheckResult.data;
-                                            SqliteService.Insert(ref tx);
+                                            var savedUser = CheckResult.data;
+                                            SqliteService.Insert(ref savedUser);
 
                                             await Navigation.PopModalAsync();
 
