@@ -154,7 +154,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                         }
                         // Only these fields of the returned profile are copied into the local row;
                         // anything else in response.data is not stored.
-                        var users = new RegisterModel
+                        var user = new RegisterModel
                         {
                             Weight = response.data.Weight,
                             Gender = response.data.Gender,
@@ -168,7 +168,7 @@ namespace LifeStyle.Views.User.Register.MyQuestionsPages
                             ExpirationDate = response.data.ExpirationDate
                         };
                         // The local copy is written before navigating, so HomePage can read it.
-                        SqliteService.Insert<RegisterModel>(ref users);
+                        SqliteService.Insert<RegisterModel>(ref user);
 
                         Application.Current.MainPage = new HomePage();
                     }
