@@ -263,9 +263,8 @@ namespace LifeStyle.Views.WaterPages
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    var error = ex.Message;
                 }
                 //get all daily data
                 try
@@ -416,14 +415,12 @@ namespace LifeStyle.Views.WaterPages
                         DayTimesDrinkWaterList.IsVisible = false;
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    var error = ex.Message;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var error = ex.Message;
             }
         }
 
@@ -479,9 +476,8 @@ namespace LifeStyle.Views.WaterPages
                 //show done Message
                 await PopupNavigation.Instance.PushAsync(new PopUpPages.DrinkWaterDone(), true);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var error = ex.Message;
             }
         }
         private void OpenSlideMenu(object sender, EventArgs e)

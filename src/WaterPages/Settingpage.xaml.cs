@@ -328,8 +328,8 @@ namespace LifeStyle.Views.WaterPages
                                     break;
                                 }
                             }
-                            catch(Exception ex)
-                            { var error = ex.Message; }
+                            catch(Exception)
+                            { }
                         }
                         try
                         {
@@ -339,8 +339,8 @@ namespace LifeStyle.Views.WaterPages
                                 SqliteService.Insert<WaterListDurations>(ref toRemoved);
                             }
                         }
-                        catch (Exception ex)
-                        { var error = ex.Message; }
+                        catch (Exception)
+                        { }
 
                     }
                 }
@@ -356,8 +356,8 @@ namespace LifeStyle.Views.WaterPages
                     }
                 }
             }
-            catch (Exception ex)
-            { var error = ex.Message; }
+            catch (Exception)
+            { }
         }
         #endregion
         #region Design
@@ -647,8 +647,8 @@ namespace LifeStyle.Views.WaterPages
                                 }
                             }
                         }
-                        catch(Exception ex)
-                        { var error = ex.Message; }
+                        catch(Exception)
+                        { }
                         // An hour of zero is treated as "not chosen". A real midnight-hour time
                         // (00:00–00:59) is therefore rejected and can never be saved.
                         if (UserSleepingTime.Hours == 0)
@@ -720,8 +720,8 @@ namespace LifeStyle.Views.WaterPages
                                 }
                             }
                         }
-                        catch(Exception ex)
-                        { var error = ex.Message; }
+                        catch(Exception)
+                        { }
                         try
                         {
                             if (UserSleepingTime.Hours == 0)
@@ -767,8 +767,8 @@ namespace LifeStyle.Views.WaterPages
                                 }
                             }
                         }
-                        catch (Exception ex)
-                        { var error = ex.Message; }
+                        catch (Exception)
+                        { }
 
                     }
 
@@ -808,8 +808,8 @@ namespace LifeStyle.Views.WaterPages
                         { }
                         SqliteService.InsertList<WaterListDurations>(ref DurationList);
                     }
-                    catch (Exception ex)
-                    { var error = ex.Message; }
+                    catch (Exception)
+                    { }
                 }
                 else
                 {
