@@ -335,8 +335,8 @@ namespace LifeStyle.Views.WaterPages
                         {
                             foreach (var item in todayListDurations)
                             {
-                                var toRemoved = item;
-                                SqliteService.Insert<WaterListDurations>(ref toRemoved);
+                                var toInsert = item;
+                                SqliteService.Insert<WaterListDurations>(ref toInsert);
                             }
                         }
                         catch (Exception)
@@ -675,12 +675,12 @@ namespace LifeStyle.Views.WaterPages
                                 {
                                     UserDialogs.Instance.Toast("تم الحفظ بنجاح", TimeSpan.FromSeconds(2));
                                     saved = true;
-                                    var toRemoved = result.data;
+                                    var toInsert = result.data;
                                     // The row is inserted after the table drop, so the table
                                     // holds at most this one settings row. GetOneObject in
                                     // OnAppearing relies on that.
                                     SqliteService.DropTable<WaterSettingModel>();
-                                    SqliteService.Insert<WaterSettingModel>(ref toRemoved);
+                                    SqliteService.Insert<WaterSettingModel>(ref toInsert);
                                     await Navigation.PopModalAsync();
                                 }
                                 else
@@ -752,9 +752,9 @@ namespace LifeStyle.Views.WaterPages
                                         // by the server, not toSave.
                                         saved = true;
                                         await Navigation.PopModalAsync();
-                                        var toRemoved = result.data;
+                                        var toInsert = result.data;
                                         SqliteService.DropTable<WaterSettingModel>();
-                                        SqliteService.Insert<WaterSettingModel>(ref toRemoved);
+                                        SqliteService.Insert<WaterSettingModel>(ref toInsert);
                                     }
                                     else
                                     {
