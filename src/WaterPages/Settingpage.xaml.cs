@@ -792,12 +792,12 @@ namespace LifeStyle.Views.WaterPages
                         if (sleep < wakeUp) sleep = sleep.AddDays(1);
                         for (DateTime i = wakeUp; i <= sleep; i = wakeUp.AddMinutes(UserDurationTime))
                         {
-                            WaterListDurations thirtyModel = new WaterListDurations();
-                            thirtyModel.SleepingTime = wakeUp.AddMinutes(UserDurationTime);
-                            thirtyModel.StringSleepingTime = thirtyModel.SleepingTime.ToString("hh:mm tt");
-                            thirtyModel.ArabicText = "المرة القادمة";
-                            thirtyModel.EnglishText = "Next Time";
-                            DurationList.Add(thirtyModel);
+                            WaterListDurations element = new WaterListDurations();
+                            element.SleepingTime = wakeUp.AddMinutes(UserDurationTime);
+                            element.StringSleepingTime = element.SleepingTime.ToString("hh:mm tt");
+                            element.ArabicText = "المرة القادمة";
+                            element.EnglishText = "Next Time";
+                            DurationList.Add(element);
                             wakeUp = wakeUp.AddMinutes(UserDurationTime);
                         }
                         try
