@@ -86,7 +86,7 @@ namespace LifeStyle.Tests
             }
         }
 
-        // J29: 08:00 to 10:00 every 60 minutes: saved on the server and the phone, and today's
+        // 08:00 to 10:00 every 60 minutes: saved on the server and the phone, and today's
         // reminders 08:00, 09:00, 10:00; the page then shows what was saved. A bedtime after
         // midnight, 20:00 to 01:00, gives 20:00 to 23:00 today, then 00:00 and 01:00.
         [Theory]
@@ -121,7 +121,7 @@ namespace LifeStyle.Tests
             Assert.Equal(Color.FromHex("#51c8e9"), AppScreen.Find<Button>("English60").BackgroundColor);
         }
 
-        // J29/J30: the setting comes from the server; a page opened twice keeps the earlier days'
+        // The setting comes from the server; a page opened twice keeps the earlier days'
         // reminders and adds today's once: beside last month's, 08:00 to 10:00 gives 08:00, 09:00,
         // 10:00; beside last night's, 20:00 to a bedtime of 01:00 gives 20:00 to 23:00 and then
         // 00:00, 01:00 after midnight (last night's 00:00 and 01:00 fall on today).
@@ -268,7 +268,7 @@ namespace LifeStyle.Tests
             return (page, () => green);
         }
 
-        // J30: the setting comes from the server (as after a login), on a phone with no reminders
+        // The setting comes from the server (as after a login), on a phone with no reminders
         // yet or only yesterday's; 700 ml drunk today of a 70 × 30 = 2100 ml goal: sweep
         // 700/2100 × 260 = 86; today's 30-minute reminders from 01:00 and the next one shown.
         [Theory]
@@ -304,7 +304,7 @@ namespace LifeStyle.Tests
             Assert.False(page.FindByName<Frame>("DailyTimesFrame").IsVisible);
         }
 
-        // J31: 700 ml already today; a glass sends 900 ml as the day's total and the gauge grows
+        // 700 ml already today; a glass sends 900 ml as the day's total and the gauge grows
         // to 900/2100 × 260 = 111. The list shows today's glass only, a glass stored yesterday
         // being kept but not listed.
         [Theory]
@@ -363,7 +363,7 @@ namespace LifeStyle.Tests
             Assert.IsType<LoginPage>(AppScreen.Page);
         }
 
-        // J32: day 1 met the 2100 ml goal (green), day 2 did not (pink), then seven empty days;
+        // Day 1 met the 2100 ml goal (green), day 2 did not (pink), then seven empty days;
         // a month with no records shows the text instead of the chart; the current month picked
         // again shows the same bars and colours; a month that cannot be loaded (the server down)
         // shows the text, not the month before.
