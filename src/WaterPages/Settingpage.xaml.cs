@@ -328,19 +328,19 @@ namespace LifeStyle.Views.WaterPages
                                     break;
                                 }
                             }
-                            catch(Exception ex)
-                            { var error = ex.Message; }
+                            catch(Exception)
+                            { }
                         }
                         try
                         {
                             foreach (var item in todayListDurations)
                             {
-                                var toRemoved = item;
-                                SqliteService.Insert<WaterListDurations>(ref toRemoved);
+                                var toInsert = item;
+                                SqliteService.Insert<WaterListDurations>(ref toInsert);
                             }
                         }
-                        catch (Exception ex)
-                        { var error = ex.Message; }
+                        catch (Exception)
+                        { }
 
                     }
                 }
@@ -356,8 +356,8 @@ namespace LifeStyle.Views.WaterPages
                     }
                 }
             }
-            catch (Exception ex)
-            { var error = ex.Message; }
+            catch (Exception)
+            { }
         }
         #endregion
         #region Design
@@ -647,8 +647,8 @@ namespace LifeStyle.Views.WaterPages
                                 }
                             }
                         }
-                        catch(Exception ex)
-                        { var error = ex.Message; }
+                        catch(Exception)
+                        { }
                         // An hour of zero is treated as "not chosen". A real midnight-hour time
                         // (00:00–00:59) is therefore rejected and can never be saved.
                         if (UserSleepingTime.Hours == 0)
@@ -675,12 +675,12 @@ namespace LifeStyle.Views.WaterPages
                                 {
                                     UserDialogs.Instance.Toast("تم الحفظ بنجاح", TimeSpan.FromSeconds(2));
                                     saved = true;
-                                    var toRemoved = result.data;
+                                    var toInsert = result.data;
                                     // The row is inserted after the table drop, so the table
                                     // holds at most this one settings row. GetOneObject in
                                     // OnAppearing relies on that.
                                     SqliteService.DropTable<WaterSettingModel>();
-                                    SqliteService.Insert<WaterSettingModel>(ref toRemoved);
+                                    SqliteService.Insert<WaterSettingModel>(ref toInsert);
                                     await Navigation.PopModalAsync();
                                 }
                                 else
@@ -720,8 +720,8 @@ namespace LifeStyle.Views.WaterPages
                                 }
                             }
                         }
-                        catch(Exception ex)
-                        { var error = ex.Message; }
+                        catch(Exception)
+                        { }
                         try
                         {
                             if (UserSleepingTime.Hours == 0)
@@ -752,9 +752,9 @@ namespace LifeStyle.Views.WaterPages
                                         // by the server, not toSave.
                                         saved = true;
                                         await Navigation.PopModalAsync();
-                                        var toRemoved = result.data;
+                                        var toInsert = result.data;
                                         SqliteService.DropTable<WaterSettingModel>();
-                                        SqliteService.Insert<WaterSettingModel>(ref toRemoved);
+                                        SqliteService.Insert<WaterSettingModel>(ref toInsert);
                                     }
                                     else
                                     {
@@ -767,8 +767,8 @@ namespace LifeStyle.Views.WaterPages
                                 }
                             }
                         }
-                        catch (Exception ex)
-                        { var error = ex.Message; }
+                        catch (Exception)
+                        { }
 
                     }
 
@@ -792,12 +792,12 @@ namespace LifeStyle.Views.WaterPages
                         if (sleep < wakeUp) sleep = sleep.AddDays(1);
                         for (DateTime i = wakeUp; i <= sleep; i = wakeUp.AddMinutes(UserDurationTime))
                         {
-                            WaterListDurations thirtyModel = new WaterListDurations();
-                            thirtyModel.SleepingTime = wakeUp.AddMinutes(UserDurationTime);
-                            thirtyModel.StringSleepingTime = thirtyModel.SleepingTime.ToString("hh:mm tt");
-                            thirtyModel.ArabicText = "المرة القادمة";
-                            thirtyModel.EnglishText = "Next Time";
-                            DurationList.Add(thirtyModel);
+                            WaterListDurations element = new WaterListDurations();
+                            element.SleepingTime = wakeUp.AddMinutes(UserDurationTime);
+                            element.StringSleepingTime = element.SleepingTime.ToString("hh:mm tt");
+                            element.ArabicText = "المرة القادمة";
+                            element.EnglishText = "Next Time";
+                            DurationList.Add(element);
                             wakeUp = wakeUp.AddMinutes(UserDurationTime);
                         }
                         try
@@ -808,8 +808,8 @@ namespace LifeStyle.Views.WaterPages
                         { }
                         SqliteService.InsertList<WaterListDurations>(ref DurationList);
                     }
-                    catch (Exception ex)
-                    { var error = ex.Message; }
+                    catch (Exception)
+                    { }
                 }
                 else
                 {
