@@ -99,10 +99,7 @@ namespace LifeStyle.Views.WaterPages
             catch (Exception ) {  }
         }
 
-        /// <summary>
-        /// Despite its name, this closes the page rather than opening the slide menu.
-        /// </summary>
-        private void OpenSlideMenu(object sender, EventArgs e)
+        private void GoBack(object sender, EventArgs e)
         {
             try
             {
