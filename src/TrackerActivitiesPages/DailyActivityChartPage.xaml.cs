@@ -200,12 +200,10 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                     // space.
                                     GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
-                                    // The message is kept only in a local. The record is still
-                                    // added below with whatever calorie value it had before
-                                    // parsing failed.
-                                    var msg = ex.Message;
+                                    // The record is still added below with whatever calorie value
+                                    // it had before parsing failed.
                                 }
                                 // Added whether or not parsing succeeded, so every server record
                                 // yields one item in newList.
@@ -501,9 +499,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -687,9 +684,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -860,9 +856,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                                 data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                                 GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                             }
-                                            catch (Exception ex)
+                                            catch (Exception)
                                             {
-                                                var msg = ex.Message;
                                             }
                                             newList.Add(GenericChartModel);
                                         }
@@ -1049,9 +1044,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -1218,9 +1212,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -1408,9 +1401,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -1576,9 +1568,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -1743,9 +1734,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -1929,9 +1919,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -2115,9 +2104,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -2282,9 +2270,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
@@ -2449,9 +2436,8 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                                             data.TotalCalories = data.TotalCalories.Substring(0, index1);
                                             GenericChartModel.TotalCaloriesInAllDay = double.Parse(data.TotalCalories);
                                         }
-                                        catch (Exception ex)
+                                        catch (Exception)
                                         {
-                                            var msg = ex.Message;
                                         }
                                         newList.Add(GenericChartModel);
                                     }
