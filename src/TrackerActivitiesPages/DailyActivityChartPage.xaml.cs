@@ -126,19 +126,19 @@ namespace LifeStyle.Views.TrackerActivitiesPages
                     MonthPicker.ItemsSource = ArabicMonthsList;
                     // DateTime.Now.Month runs from 1 to 12. Subtracting one gives the list index:
                     // in March, Month is 3, so ArabicMonthsList[2] is used.
-                    var DateName = DateTime.Now.Month;
+                    var month = DateTime.Now.Month;
                     // Only the Title shows the current month; SelectedIndex is not set. Picking
                     // that same month later still raises SelectedIndexChanged, because the index
                     // moves from -1.
-                    MonthPicker.Title = ArabicMonthsList[(DateName) - 1].Name;
+                    MonthPicker.Title = ArabicMonthsList[(month) - 1].Name;
                 }
                 else
                 {
                     MonthPicker.ItemsSource = MonthsList;
-                    var DateName = DateTime.Now.Month;
+                    var month = DateTime.Now.Month;
                     // Same mapping as the Arabic list: in October, Month is 10 and index 9 gives
                     // "October".
-                    MonthPicker.Title = MonthsList[(DateName) - 1].Name;
+                    MonthPicker.Title = MonthsList[(month) - 1].Name;
                 }
             }
             catch (Exception ex)
