@@ -237,12 +237,10 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                                 // reaches the outer catch.
                                 try
                                 {
-                                    double A = double.Parse(englsihDuration.Text);
                                     englishCalories.Text = ((double.Parse(englsihDuration.Text)) * (0.17) * (double.Parse(user.Weight))).ToString() + " Calory";
                                 }
-                                catch(Exception ex)
+                                catch(Exception)
                                 {
-                                    string n = ex.Message;
                                 }
                                 
                                 // Date stores a formatted string for display and Date1 stores the
