@@ -50,8 +50,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                         {
                             // This check runs before double.Parse, so text it rejects never
                             // reaches the parse.
-                            var val = ValidationServices.OnlyNumberVaildation(duration.Text);
-                            if (val == true)
+                            if (ValidationServices.OnlyNumberVaildation(duration.Text))
                             {
                                 arabicCaloriesStack.IsVisible = true;
                                 // Calories are minutes × 0.134 × stored weight. For example, 30
@@ -75,8 +74,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                     {
                         if(!string.IsNullOrEmpty(englsihDuration.Text))
                         {
-                            var val = ValidationServices.OnlyNumberVaildation(englsihDuration.Text);
-                            if (val == true)
+                            if (ValidationServices.OnlyNumberVaildation(englsihDuration.Text))
                             {
                                 englishCaloriesStack.IsVisible = true;
                                 englishCalories.Text = ((double.Parse(englsihDuration.Text) * 0.134) * double.Parse(userData.Weight)).ToString() + " Calory";
@@ -187,8 +185,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                         if (!string.IsNullOrEmpty(duration.Text))
                         {
                             
-                            var val = ValidationServices.OnlyNumberVaildation(duration.Text);
-                            if (val == true)
+                            if (ValidationServices.OnlyNumberVaildation(duration.Text))
                             {
                                 arabicCaloriesStack.IsVisible = true;
                                 calories.Text = ((double.Parse(duration.Text) * 0.134) * double.Parse(userData.Weight)).ToString() + "سعر حرارى";
@@ -240,8 +237,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
                     {
                         if (!string.IsNullOrEmpty(englsihDuration.Text))
                         {
-                            var val = ValidationServices.OnlyNumberVaildation(englsihDuration.Text);
-                            if (val == true)
+                            if (ValidationServices.OnlyNumberVaildation(englsihDuration.Text))
                             {
                                 englishCaloriesStack.IsVisible = true;
                                 englishCalories.Text = ((double.Parse(englsihDuration.Text) * 0.134) * double.Parse(userData.Weight)).ToString() + " Calory";
