@@ -164,7 +164,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages.DailyActivitiesPages
             } 
         }
 
-        void OpenRunningEnglishPage(System.Object sender, System.EventArgs e)
+        void OpenRunningPage(System.Object sender, System.EventArgs e)
         {
             try
             {
