@@ -75,7 +75,7 @@ namespace LifeStyle.Tests
 
         static int Count(string toast) => AppScreen.Toasts.Count(t => t == toast);
 
-        // J25/J26: kcal = minutes × factor × the stored weight (30 minutes at 70 kg); Add saves it
+        // kcal = minutes × factor × the stored weight (30 minutes at 70 kg); Add saves it
         // for the user and closes the page. Both handlers refuse an empty field and a non-number.
         [Theory]
         [InlineData("walk", typeof(WalkPage), "174.3", "walk")]
@@ -223,7 +223,7 @@ namespace LifeStyle.Tests
                 Image = "walk", TotalCalories = calories + " Calories", AllTotalCalories = double.Parse(calories),
             }));
 
-        // J27: today's activities are listed; a day with none says so.
+        // Today's activities are listed; a day with none says so.
         [Fact]
         public void DailyActivitiesListsTheDay()
         {
@@ -264,7 +264,7 @@ namespace LifeStyle.Tests
             }
         }
 
-        // J28: one bar per day of this month, the day's records summed (in the server's order),
+        // One bar per day of this month, the day's records summed (in the server's order),
         // then seven zero days after the last when it is the 22nd or earlier.
         [Fact]
         public void MonthChartSumsEachDay()
