@@ -105,7 +105,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages
 			catch (Exception exception) { }
 		}
 
-		private void OpenSlideMenu(object sender, EventArgs e)
+		private void GoBack(object sender, EventArgs e)
 		{
 			try
 			{
