@@ -36,7 +36,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages
 
 		#region Page Event method
 
-		private void ActivitiesPage(object sender, EventArgs e)
+		private void OpenActivitiesPage(object sender, EventArgs e)
         {
 			try
 			{
@@ -46,7 +46,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages
 
 		}
 
-		private void DailyActivityChartPage(object sender, EventArgs e)
+		private void OpenDailyActivityChartPage(object sender, EventArgs e)
 		{
 			try
 			{
@@ -55,7 +55,7 @@ namespace LifeStyle.Views.TrackerActivitiesPages
 			catch (Exception exception) { }
 		}
 
-		private void DailyTotalCaloriesPage(object sender, EventArgs e)
+		private void OpenDailyTotalCaloriesPage(object sender, EventArgs e)
 		{
 			try
 			{
