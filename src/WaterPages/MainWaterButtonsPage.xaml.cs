@@ -27,7 +27,7 @@ namespace LifeStyle.Views.WaterPages
         }
 
 
-        private void SettingPage(object sender, EventArgs e)
+        private void OpenSettingPage(object sender, EventArgs e)
         {
             try
             {
@@ -36,7 +36,7 @@ namespace LifeStyle.Views.WaterPages
             catch (Exception) { }
         }
 
-        private void DailyReportPage(object sender, EventArgs e)
+        private void OpenDailyReportPage(object sender, EventArgs e)
         {
             try
             {
@@ -45,7 +45,7 @@ namespace LifeStyle.Views.WaterPages
             catch (Exception) { }
         }
 
-        private void RecordPage(object sender, EventArgs e)
+        private void OpenRecordPage(object sender, EventArgs e)
         {
             try
             {
