@@ -115,7 +115,7 @@ namespace LifeStyle.Views.User
             }
         }
 
-        private async void RegisterPage(object sender, EventArgs e)
+        private async void OpenRegisterPage(object sender, EventArgs e)
         {
             try
             {
